@@ -1,0 +1,60 @@
+using System;
+using System.Data.SqlClient;
+using System.Collections;
+using BookExpressDelivery.Modules;
+using BookExpressDelivery.DALFactory;
+using BookExpressDelivery.IDAL;
+
+namespace BookExpressDelivery.BusinessLayer
+{
+	public class BookDeliveryBLL	
+	{
+		public BookDeliveryBLL()
+		{
+		}
+
+		public BookDeliveryInfo GetByCode(string bookDeliveryCode)
+		{
+			// An empty code returns null. A null code throws from String.Format rather than
+			// returning null.
+			if(String.Format(bookDeliveryCode) == String.Empty) return null;
+
+			IBookDelivery bookdelivery = BookDeliveryDAL.Create();
+			return bookdelivery.GetByCode(bookDeliveryCode);
+		}
+
+		public ArrayList GetByCustomerAndDate(string customerCode, string dt)
+		{
+			// Both null and empty return null here. The date string goes through unchecked.
+			if(customerCode == "" || customerCode == null) return null;
+
+			IBookDelivery bookdelivery = BookDeliveryDAL.Create();
+			return bookdelivery.GetByManAndDate(customerCode, dt);			
+		}
+
+		public BookDeliveryInfo GetByPOCode(string poCode)
+		{
+			if(String.Format(poCode) == String.Empty) return null;
+
+			IBookDelivery bookdelivery = BookDeliveryDAL.Create();
+			return bookdelivery.GetByPOCode(poCode);
+		}
+
+		public void SaveBookDelivery(BookDeliveryInfo bdInfo)
+		{
+			// A null delivery is ignored silently rather than raising an error.
+			if(bdInfo == null) return;
+
+			IBookDelivery bookDelivery = BookDeliveryDAL.Create();
+
+			try
+			{
+				bookDelivery.Save(bdInfo);
+			}
+			catch(Exception ex)
+			{
+				throw new Exception(ex.Message);
+			}
+		}
+	}
+}
