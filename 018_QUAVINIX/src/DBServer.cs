@@ -130,6 +130,8 @@ namespace QUAVINIX
 	{
 		SQLStatement=1,
 		StoreProcedure=2,
+		Text=SQLStatement,
+		StoredProcedure=StoreProcedure,
 	}
 
 }

@@ -1,6 +1,7 @@
 namespace BBS.PLSQLBBS.categories {
     using System;
     using System.Web;
+    using System.Web.UI;
     using System.Web.UI.WebControls;
     using System.Web.UI.HtmlControls;
     using System.Data.SqlClient;

@@ -1,4 +1,4 @@
-namespace Models
+namespace BBS.Models
 {
     /// <summary>
     /// Category的实体类
@@ -7,6 +7,13 @@ namespace Models
     {
         public Category()
         {
+        }
+
+        public Category(string categoryId, string name, string description)
+        {
+            CategoryId = categoryId;
+            Name = name;
+            Description = description;
         }
 
         /// <summary>
