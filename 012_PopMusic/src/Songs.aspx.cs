@@ -140,7 +140,8 @@ namespace PopMusic
 						+sName.Replace("'","''")+"', singer='"
 						+sSinger.Replace("'","''")+"',alblumn='"
 						+sAlblumn.Replace("'","''")+"',pubdate = to_date('"
-						+sPubDate.Replace("'","''")+"','rrrr-mm-dd') WHERE id='"
+						+sPubDate.Replace("'","''")+"','rrrr-mm-dd'),categoryid='"
+						+sCategory.Replace("'","''")+"' WHERE id='"
 						+sId.Replace("'","''")+"'";
 					MusicClass.Songs.SaveSongs(sqlStr);
 					this.dgSongs.EditItemIndex =-1;
@@ -175,7 +176,7 @@ namespace PopMusic
 			dr[5]="";
 			dt.Rows.Add(dr);
 			this.dgSongs.DataSource =dt;
-			this.dgSongs.EditItemIndex =(dt.Rows.Count)%this.dgSongs.PageSize -1;
+			this.dgSongs.EditItemIndex =(dt.Rows.Count-1)%this.dgSongs.PageSize;
 
 			if(this.dgSongs.EditItemIndex ==0)
 			{
