@@ -153,10 +153,9 @@ namespace PFWeb
 			// The TypeCode value of the chosen item is what lnkAdd_Click saves as the record's
 			// type.
 			this.dplFinicalItems.DataValueField = "TypeCode";
+			this.dplFinicalItems.DataBind();
 			ListItem firstItem = new ListItem("","");
 			this.dplFinicalItems.Items.Insert (0,firstItem);
-			
-			this.dplFinicalItems.DataBind();
 			
 			this.txtAmount.Text = "";
 			this.txtDescription.Text	= "";

@@ -74,6 +74,7 @@ namespace PFWeb
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.dplYear.SelectedIndexChanged += new System.EventHandler(this.dplYear_SelectedIndexChanged);
 			this.dplMonth.SelectedIndexChanged += new System.EventHandler(this.dplMonth_SelectedIndexChanged);
 			this.Load += new System.EventHandler(this.Page_Load);
 
