@@ -1,0 +1,1 @@
+<%@ Application Codebehind="PLSQLBBS/global.asax.cs" Inherits="PLSQLBBS.Global" %>
