@@ -42,6 +42,7 @@ namespace BMUI
 		private void InitializeComponent()
 		{    
 			this.lnkLogin.Click += new System.EventHandler(this.lnkLogin_Click);
+			this.lnkReset.Click += new System.EventHandler(this.lnkReset_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
