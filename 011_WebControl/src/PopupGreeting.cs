@@ -90,7 +90,8 @@ namespace WebControl
 			if (!Page.IsStartupScriptRegistered(key) && Enabled && !Page.IsPostBack) 
 			{
 				string script = "<script language=\"JavaScript\">\r\n"+
-					"\t\t\t\t\t\t\t\t\t\t<!--alert(\"%%POPUP_MESSAGE%%\");// -->\r\n"+
+					"\t\t\t\t\t\t\t\t\t\t<!--\r\n"+
+					"\t\t\t\t\t\t\t\t\t\talert(\"%%POPUP_MESSAGE%%\");// -->\r\n"+
 					"\t\t\t\t\t\t\t\t\t\t</script>";
 				// The message is JavaScript-encoded before it goes inside the double-quoted alert
 				// argument, so quotes or newlines in it cannot end the string early.
