@@ -59,9 +59,12 @@ namespace Tests
         static Browser Top(Browser b, string category) => b.Post(new() { ["dplCategory"] = category }, target: "dplCategory");
 
         // Adds a song on SongsAdmin.aspx (the blank row, then update) and returns the page.
-        static Browser AddSong(Browser b, string name, string date, string category)
+        static Browser AddSong(Browser b, string name, string date, string category) =>
+            Update(b.Post(new() { ["btAdd"] = "添加歌曲" }), name, date, category);
+
+        // Fills in the row in edit mode and updates it.
+        static Browser Update(Browser b, string name, string date, string category)
         {
-            b.Post(new() { ["btAdd"] = "添加歌曲" });
             return b.Post(new()
             {
                 [Field(b, "txtName")] = name, [Field(b, "txtSinger")] = "歌手" + Suffix, [Field(b, "txtAlblumn")] = "专辑",
@@ -200,7 +203,7 @@ namespace Tests
             var cat = NewCategory("错误" + Suffix);
             var b = AddSong(LogIn("admin", "admin"), "错日" + Suffix, "日期", cat);
             Assert.Contains("请按\"年－月－日\"的顺序输入日期！", b.Html);
-            b = AddSong(b, "无类" + Suffix, "2020-01-02", "");
+            b = Update(b, "无类" + Suffix, "2020-01-02", "");
             Assert.Contains("请选择歌曲类别！", b.Html);
             Assert.Equal(0, Songs("错日" + Suffix) + Songs("无类" + Suffix));
         }
