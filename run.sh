@@ -48,8 +48,9 @@ dotnet build Enterprise.slnx
 mkdir -p "$RUN/nginx"
 
 # MariaDB
+# (without the test database, whose anonymous user ''@localhost would be taken for the sites' users)
 if [ ! -d "$RUN/db/mysql" ]; then
-	mariadb-install-db --no-defaults --user=root --lower-case-table-names=1 --datadir="$RUN/db" >"$RUN/install-db.log"
+	mariadb-install-db --no-defaults --user=root --lower-case-table-names=1 --skip-test-db --datadir="$RUN/db" >"$RUN/install-db.log"
 	fresh=1
 fi
 mariadbd --no-defaults --user=root --datadir="$RUN/db" --socket="$RUN/mysqld.sock" --pid-file="$RUN/mysqld.pid" \
