@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using HtmlAgilityPack;
 using MySqlConnector;
 
@@ -37,8 +38,8 @@ namespace Tests
                 var name = e.GetAttributeValue("name", null);
                 if (name == null || e.Attributes["disabled"] != null) continue;
                 var type = e.GetAttributeValue("type", "text").ToLowerInvariant();
-                if (e.Name == "textarea")
-                    values.Add(new(name, HtmlEntity.DeEntitize(e.InnerText)));
+                if (e.Name == "textarea") // a browser drops the newline that follows <textarea>
+                    values.Add(new(name, Regex.Replace(HtmlEntity.DeEntitize(e.InnerText), "^\r?\n", "")));
                 else if (e.Name == "select")
                 {
                     var opts = e.SelectNodes(".//option[@selected]")?.ToList() ?? new();
