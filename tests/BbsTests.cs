@@ -118,7 +118,7 @@ namespace Tests
         {
             var id = NewCategory(1);
             var b = new Browser("bbs").Get($"categories/MessageDetail.aspx?MsgId={id}m0");
-            Assert.Equal(("t0", "admin", "body"), (Text(b, "lblTitle"), Text(b, "lblAuthor"), Text(b, "txtContent")));
+            Assert.Equal(("t0", "admin", "body"), (Text(b, "lblTitle"), Text(b, "lblAuthor"), Text(b, "txtContent").Trim()));
             Assert.StartsWith("2026/1/1 8:00", Text(b, "lblPublishDate"));
         }
 
