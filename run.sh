@@ -51,7 +51,6 @@ mkdir -p "$RUN/nginx"
 # (without the test database, whose anonymous user ''@localhost would be taken for the sites' users)
 if [ ! -d "$RUN/db/mysql" ]; then
 	mariadb-install-db --no-defaults --user=root --lower-case-table-names=1 --skip-test-db --datadir="$RUN/db" >"$RUN/install-db.log"
-	fresh=1
 fi
 mariadbd --no-defaults --user=root --datadir="$RUN/db" --socket="$RUN/mysqld.sock" --pid-file="$RUN/mysqld.pid" \
 	--bind-address=127.0.0.1 --port=3307 --lower-case-table-names=1 --sql-mode=ORACLE,EMPTY_STRING_IS_NULL \
@@ -59,8 +58,6 @@ mariadbd --no-defaults --user=root --datadir="$RUN/db" --socket="$RUN/mysqld.soc
 	>"$RUN/mysqld.log" 2>&1 &
 pids+=($!)
 await MariaDB $SQL -e 'select 1'
-# the anonymous users that install-db makes would shadow the sites' users on this host
-[ -z "${fresh:-}" ] || $SQL -e "DELETE FROM mysql.global_priv WHERE User = ''; FLUSH PRIVILEGES"
 
 # each site's database: user = password = database name
 while read -r folder db path dir; do
