@@ -1,0 +1,1 @@
+<%@ Application Codebehind="BED/Global.asax.cs" Inherits="BED.Global" %>
