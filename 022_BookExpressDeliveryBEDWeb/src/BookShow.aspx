@@ -3,7 +3,6 @@
 <head><title>图书列表</title></head>
 <body>
 <form runat="server">
-<p><a href="QueryPO.aspx">我的定单</a></p>
 <asp:Table id="tblBookList" runat="server" GridLines="Both">
 <asp:TableRow>
 <asp:TableCell>编号</asp:TableCell>
