@@ -37,24 +37,8 @@ namespace Tests
 
         static string Text(Browser b, string id) => b.Doc.GetElementbyId(id)?.InnerText;
 
-        // the postback target of a link such as a grid's edit link
-        static string Target(HtmlNode a) =>
-            Regex.Match(HtmlEntity.DeEntitize(a.GetAttributeValue("href", "")), @"__doPostBack\('([^']+)'").Groups[1].Value;
-
-        // the grid row that shows the text, going through the grid's pages
-        static HtmlNode Row(Browser b, string grid, string text)
-        {
-            while (true)
-            {
-                var row = b.Doc.DocumentNode.SelectSingleNode($"//table[@id='{grid}']//tr[td[normalize-space(.)='{text}']]");
-                var next = b.Doc.DocumentNode.SelectSingleNode($"//table[@id='{grid}']//tr[last()]//a[.='&gt;']");
-                if (row != null || next == null) return row;
-                b.Post(target: Target(next));
-            }
-        }
-
         static void Click(Browser b, HtmlNode row, string link, Dictionary<string, string> fields = null) =>
-            b.Post(fields, target: Target(row.SelectSingleNode($".//a[.='{link}']")));
+            b.Click(row.SelectSingleNode($".//a[.='{link}']"), fields);
 
         [Fact]
         public void HomeShowsCategoriesCountsAndName()
@@ -108,7 +92,7 @@ namespace Tests
             Assert.Equal(10, titles.Count);
             Assert.Equal($"MessageDetail.aspx?MsgId={id}m0", titles[0].GetAttributeValue("href", ""));
 
-            b.Post(target: Target(b.Doc.DocumentNode.SelectSingleNode("//table[@id='dgMessagesByCategory']//a[.='&gt;']")));
+            b.Click(b.Doc.DocumentNode.SelectSingleNode("//table[@id='dgMessagesByCategory']//a[.='&gt;']"));
             titles = b.Doc.DocumentNode.SelectNodes("//table[@id='dgMessagesByCategory']//a[starts-with(@href,'MessageDetail.aspx?MsgId=')]");
             Assert.Equal(new[] { "t10", "t11" }, titles.Select(a => a.InnerText));
         }
@@ -167,7 +151,7 @@ namespace Tests
         {
             var name = NewUser();
             var b = LogIn("admin", "admin").Get("Manage/UserManage.aspx");
-            Click(b, Row(b, "dgUserManage", name), "编辑");
+            Click(b, b.Row("dgUserManage", name), "编辑");
             Click(b, EditRow(b, "dgUserManage"), "更新", Boxes(b, "dgUserManage", "on", "on"));
             Assert.Equal(("Y", "Y"), ((string)Db.Scalar("bbs", "select isadmin from users where loginname = @p0", name),
                 (string)Db.Scalar("bbs", "select void from users where loginname = @p0", name)));
@@ -183,7 +167,7 @@ namespace Tests
             Assert.Equal("添加成功！", Text(b, "lblMessage"));
             var id = (string)Db.Scalar("bbs", "select categoryid from category where name = @p0 and description = '描述'", name);
 
-            Click(b, Row(b.Get("Manage/CategoryManage.aspx"), "dgCategory", id), "编辑");
+            Click(b, b.Get("Manage/CategoryManage.aspx").Row("dgCategory", id), "编辑");
             Click(b, EditRow(b, "dgCategory"), "更新", Boxes(b, "dgCategory", name + "改", "新描述"));
             Assert.Equal(name + "改|新描述", Db.Scalar("bbs", "select name || '|' || description from category where categoryid = @p0", id));
 
@@ -197,11 +181,11 @@ namespace Tests
         {
             var id = NewCategory(2);
             var b = LogIn("admin", "admin").Get("Manage/MessageManage.aspx").Post(new() { ["dplCategory"] = id }, target: "dplCategory");
-            Click(b, Row(b, "dgMessage", id + "m1"), "编辑");
+            Click(b, b.Row("dgMessage", id + "m1"), "编辑");
             Click(b, EditRow(b, "dgMessage"), "更新", Boxes(b, "dgMessage", "on"));
             Assert.Equal("Y", Db.Scalar("bbs", "select void from msgs where msgid = @p0", id + "m1"));
-            Assert.Null(Row(b, "dgMessage", id + "m1"));
-            Assert.NotNull(Row(b, "dgMessage", id + "m0"));
+            Assert.Null(b.Row("dgMessage", id + "m1"));
+            Assert.NotNull(b.Row("dgMessage", id + "m0"));
         }
 
         // the grid's row in edit mode

@@ -47,24 +47,8 @@ namespace Tests
         static string Text(Browser b, string id) =>
             b.Doc.GetElementbyId(id) is { } e ? HtmlEntity.DeEntitize(e.Name == "input" ? e.GetAttributeValue("value", "") : e.InnerText) : null;
 
-        // the postback target of a link such as a grid's edit link
-        static string Target(HtmlNode a) =>
-            Regex.Match(HtmlEntity.DeEntitize(a.GetAttributeValue("href", "")), @"__doPostBack\('([^']+)'").Groups[1].Value;
-
-        // the grid row that shows the text in its first cell, going through the grid's pages
-        static HtmlNode Row(Browser b, string grid, string text)
-        {
-            while (true)
-            {
-                var row = b.Doc.DocumentNode.SelectSingleNode($"//table[@id='{grid}']//tr[normalize-space(td[1])='{text}']");
-                var next = b.Doc.DocumentNode.SelectSingleNode($"//table[@id='{grid}']//tr[last()]//a[.='&gt;']");
-                if (row != null || next == null) return row;
-                b.Post(target: Target(next));
-            }
-        }
-
         static void Click(Browser b, HtmlNode row, string link, Dictionary<string, string> fields = null) =>
-            b.Post(fields, target: Target(row.SelectSingleNode($".//a[.='{link}']")));
+            b.Click(row.SelectSingleNode($".//a[.='{link}']"), fields);
 
         // the posted name of the control with the given id in the grid's edit row
         static string Name(Browser b, string id) =>
@@ -135,8 +119,8 @@ namespace Tests
                 Db.Execute("bed", "insert into purchaseorder (pocode, ordereddate, shipto, postatus, customercode) values (@p0, sysdate, '地址', 'UnHandle', @p1)", "p" + Unique(), name);
             var codes = Db.Query("bed", "select pocode from purchaseorder order by pocode").Select(r => (string)r["pocode"]).ToList();
             var b = Admin();
-            Assert.NotNull(Row(b, "dgPOManage", codes[0]));
-            b.Post(target: Target(b.Doc.DocumentNode.SelectSingleNode("//table[@id='dgPOManage']//tr[last()]//a[.='&gt;']")));
+            Assert.NotNull(b.Row("dgPOManage", codes[0]));
+            b.Click(b.Doc.DocumentNode.SelectSingleNode("//table[@id='dgPOManage']//tr[last()]//a[.='&gt;']"));
             Assert.NotNull(b.Doc.DocumentNode.SelectSingleNode($"//table[@id='dgPOManage']//tr[normalize-space(td[1])='{codes[10]}']"));
             Assert.Null(b.Doc.DocumentNode.SelectSingleNode($"//table[@id='dgPOManage']//tr[normalize-space(td[1])='{codes[0]}']"));
         }
@@ -147,14 +131,14 @@ namespace Tests
             var code = Order(LogIn(NewCustomer()), "B001", "B002");
             var man = NewCourier();
             var b = Admin();
-            Click(b, Row(b, "dgPOManage", code), "编辑");
-            Click(b, Row(b, "dgPOManage", code), "更新", new() { [Name(b, "chkShip2")] = "on", [Name(b, "dplMan2")] = man });
+            Click(b, b.Row("dgPOManage", code), "编辑");
+            Click(b, b.Row("dgPOManage", code), "更新", new() { [Name(b, "chkShip2")] = "on", [Name(b, "dplMan2")] = man });
             Assert.Equal("Handling", PO(code)["postatus"]);
             Assert.Equal(man, Db.Scalar("bed", "select mancode from bookdelivery where pocode = @p0", code));
             Assert.Equal("N", Db.Scalar("bed", "select status from deliveryman where mancode = @p0", man));
 
-            Click(b, Row(b, "dgPOManage", code), "编辑");
-            Click(b, Row(b, "dgPOManage", code), "更新", new() { [Name(b, "chkFinished2")] = "on" });
+            Click(b, b.Row("dgPOManage", code), "编辑");
+            Click(b, b.Row("dgPOManage", code), "更新", new() { [Name(b, "chkFinished2")] = "on" });
             var po = PO(code);
             Assert.Equal("Handled", po["postatus"]);
             Assert.NotNull(po["finishdate"]);
@@ -166,8 +150,8 @@ namespace Tests
         {
             var code = Order(LogIn(NewCustomer()), "B003");
             var b = Admin();
-            Click(b, Row(b, "dgPOManage", code), "编辑");
-            Click(b, Row(b, "dgPOManage", code), "更新", new() { [Name(b, "chkFinished2")] = "on" });
+            Click(b, b.Row("dgPOManage", code), "编辑");
+            Click(b, b.Row("dgPOManage", code), "更新", new() { [Name(b, "chkFinished2")] = "on" });
             Assert.Equal("请按顺序先发货！", Text(b, "lblMessage"));
             Assert.Null(PO(code)["finishdate"]);
         }
@@ -178,8 +162,8 @@ namespace Tests
             var code = Order(LogIn(NewCustomer()), "B003");
             Db.Execute("bed", "update purchaseorder set shipdate = sysdate, finishdate = sysdate, postatus = 'Handled' where pocode = @p0", code);
             var b = Admin();
-            Click(b, Row(b, "dgPOManage", code), "编辑");
-            Assert.NotNull(Row(b, "dgPOManage", code).SelectSingleNode(".//a[.='编辑']"));
+            Click(b, b.Row("dgPOManage", code), "编辑");
+            Assert.NotNull(b.Row("dgPOManage", code).SelectSingleNode(".//a[.='编辑']"));
             Assert.Null(b.Doc.DocumentNode.SelectSingleNode("//a[.='更新']"));
         }
 
@@ -189,7 +173,7 @@ namespace Tests
             var name = NewCustomer();
             var code = Order(LogIn(name), "B001");
             var b = Admin();
-            b.Get(HtmlEntity.DeEntitize(Row(b, "dgPOManage", code).SelectSingleNode(".//a[starts-with(@href,'CustomerDetail.aspx')]").GetAttributeValue("href", "")));
+            b.Get(HtmlEntity.DeEntitize(b.Row("dgPOManage", code).SelectSingleNode(".//a[starts-with(@href,'CustomerDetail.aspx')]").GetAttributeValue("href", "")));
             Assert.Equal((name, "公司", name), (Text(b, "txtCustomerCode"), Text(b, "txtCompanyName"), Text(b, "txtUserName")));
         }
 
@@ -198,9 +182,9 @@ namespace Tests
         {
             var man = NewCourier();
             var b = Admin().Post(target: "AdminTitle1$lnkManageMan");
-            Click(b, Row(b, "dgMan", man), "编辑");
-            Click(b, Row(b, "dgMan", man), "更新", new() { [Name(b, "txtName")] = "孙快递", [Name(b, "chkEnab2")] = null });
-            Assert.Contains("孙快递", Row(b, "dgMan", man).InnerText);
+            Click(b, b.Row("dgMan", man), "编辑");
+            Click(b, b.Row("dgMan", man), "更新", new() { [Name(b, "txtName")] = "孙快递", [Name(b, "chkEnab2")] = null });
+            Assert.Contains("孙快递", b.Row("dgMan", man).InnerText);
             var row = Db.Query("bed", "select * from deliveryman where mancode = @p0", man).Single();
             Assert.Equal(("孙快递", "Y", "N"), (row["manname"], row["active"], row["status"]));
         }

@@ -72,6 +72,22 @@ namespace Tests
             return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(new Uri(Url), action)) { Content = new FormUrlEncodedContent(values) });
         }
 
+        // clicks a link that posts back: a link button, a grid's command or its pager
+        public Browser Click(HtmlNode a, Dictionary<string, string> fields = null) =>
+            Post(fields, Regex.Match(HtmlEntity.DeEntitize(a.GetAttributeValue("href", "")), @"__doPostBack\('([^']+)'").Groups[1].Value);
+
+        // the row of the grid that has a cell showing the text, going through the grid's pages
+        public HtmlNode Row(string grid, string text)
+        {
+            while (true)
+            {
+                var row = Doc.DocumentNode.SelectSingleNode($"//table[@id='{grid}']//tr[td[normalize-space(.)='{text}']]");
+                var next = Doc.DocumentNode.SelectSingleNode($"//table[@id='{grid}']//tr[last()]//a[.='&gt;']");
+                if (row != null || next == null) return row;
+                Click(next);
+            }
+        }
+
         Browser Send(HttpRequestMessage request)
         {
             using var response = http.Send(request);
