@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
-using HtmlAgilityPack;
 using Xunit;
 
 namespace Tests
@@ -34,10 +32,6 @@ namespace Tests
             var b = new Browser("studentms").Get("");
             return b.Post(new() { ["txtUserName"] = login, ["txtPassword"] = password }, target: "lnkLoginIn");
         }
-
-        // the postback target of a link such as a grid's edit link
-        static string Target(HtmlNode a) =>
-            Regex.Match(HtmlEntity.DeEntitize(a.GetAttributeValue("href", "")), @"(?:__doPostBack\(|PostBackOptions\()['""]([^'""]+)").Groups[1].Value;
 
         static Browser Choose(Browser b, params string[] courses)
         {
@@ -120,15 +114,14 @@ namespace Tests
             var code = Register(login);
             Choose(LogIn(login, "pw"), "C001");
             var b = LogIn("teacher", "teacher");
-            Browser Click(string text) => b.Post(target: Target(b.Doc.DocumentNode.SelectSingleNode($"//tr[td='{code}']//a[.='{text}']")));
+            Browser Click(string text) => b.Click(b.Row("dgScore", code).SelectSingleNode($".//a[.='{text}']"));
             Browser Update(string score, string second)
             {
                 if (b.Doc.DocumentNode.SelectSingleNode("//input[contains(@name,'txtScore')]") == null)
                     Click("编辑");
                 var s = b.Doc.DocumentNode.SelectSingleNode("//input[contains(@name,'txtScore')]").GetAttributeValue("name", "");
-                b.Post(new() { [s] = score, [s.Replace("txtScore", "txtSecondScore")] = second,
-                    ["__EVENTTARGET"] = Target(b.Doc.DocumentNode.SelectSingleNode("//a[.='更新']")), ["__EVENTARGUMENT"] = "" });
-                return b;
+                return b.Click(b.Doc.DocumentNode.SelectSingleNode("//a[.='更新']"),
+                    new() { [s] = score, [s.Replace("txtScore", "txtSecondScore")] = second });
             }
             double Stored() => (double)(decimal)Db.Scalar("studentms", "select score from students_course_list where studentcode = @p0", code);
 
