@@ -201,7 +201,7 @@ namespace System.Data.OracleClient
 			for (int i = 0; i < r.FieldCount; i++)
 			{
 				Type type = r.GetFieldType(i);
-				if (type != typeof(string) && type != typeof(DateTime) && type.IsPrimitive || type == typeof(decimal))
+				if (type.IsPrimitive || type == typeof(decimal))
 					type = typeof(decimal);
 				string name = r.GetName(i);
 				while (t.Columns.Contains(name))
