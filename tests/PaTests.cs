@@ -135,7 +135,7 @@ namespace Tests
             Assert.Equal("Y", Row(id)["isfinished"]);
             Assert.NotNull(Row(id)["actfinishtime"]);
             Assert.True(Lists(b, "Implement/EventsFinishToday.aspx", id));
-            Assert.True(b.Get("EventHasFinished.aspx").Html.Contains("Implement/EventDetail.aspx?itemid=" + id + "\""));
+            Assert.Contains("Implement/EventDetail.aspx?itemid=" + id + "\"", b.Get("EventHasFinished.aspx").Html);
             Assert.False(Lists(b, "Implement/TodayEvents.aspx", id));
 
             var gone = AddToday(b, "delete" + Suffix);
