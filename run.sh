@@ -8,7 +8,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
 RUN=$ROOT/.run
-SQL="mariadb --no-defaults -S $RUN/mysqld.sock -uroot"
+SQL="mariadb --no-defaults --default-character-set=utf8mb4 -S $RUN/mysqld.sock -uroot"
 
 # folder, database (- for none), URL path, site root in the folder
 SITES="014_BBSPLSQLBBS bbs bbs src
