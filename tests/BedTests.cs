@@ -98,10 +98,11 @@ namespace Tests
             var b = LogIn(NewCustomer());
             var code = Order(b, "B001", "B003");
             b.Get("QueryPO.aspx");
-            Assert.Contains("未处理", b.Doc.DocumentNode.SelectSingleNode($"//table[@id='tbPOList']//tr[td[1]='{code}']").InnerText);
+            var row = b.Doc.DocumentNode.SelectNodes($"//table[@id='tbPOList']//tr[td[1]='{code}']/td").Select(td => td.InnerText).ToList();
+            Assert.Equal(("84", "未处理"), (row[2], row[3]));
             Assert.Null(b.Doc.GetElementbyId("txtPOCode"));
             b.Get("QueryPO.aspx?POCode=" + code);
-            Assert.Equal((code, "84"), (Text(b, "txtPOCode"), Text(b, "txtActuralFees")));
+            Assert.Equal((code, "84", "84"), (Text(b, "txtPOCode"), Text(b, "txtActuralFees"), Text(b, "txtAllFees")));
         }
 
         [Fact]

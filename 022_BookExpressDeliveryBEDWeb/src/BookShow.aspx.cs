@@ -110,6 +110,7 @@ namespace BookExpressDelivery.BED.Web
 			TheOrder.POCode = strPOCode;
 			TheOrder.OrderedDate = DateTime.Now.ToString();
 			TheOrder.OriginalSum = OriginalSum;
+			TheOrder.ActuralIncome = OriginalSum;
 			TheOrder.PODetail = BookList;
 			TheOrder.POStatus = "UnHandle";
 			TheOrder.ShipTo = this.txtAddress.Text;
