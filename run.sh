@@ -53,7 +53,7 @@ if [ ! -d "$RUN/db/mysql" ]; then
 	mariadb-install-db --no-defaults --user=root --lower-case-table-names=1 --skip-test-db --datadir="$RUN/db" >"$RUN/install-db.log"
 fi
 mariadbd --no-defaults --user=root --datadir="$RUN/db" --socket="$RUN/mysqld.sock" --pid-file="$RUN/mysqld.pid" \
-	--bind-address=127.0.0.1 --port=3307 --lower-case-table-names=1 --sql-mode=ORACLE,EMPTY_STRING_IS_NULL \
+	--bind-address=127.0.0.1 --port=3307 --lower-case-table-names=1 --sql-mode=ORACLE,EMPTY_STRING_IS_NULL,STRICT_ALL_TABLES,NO_BACKSLASH_ESCAPES \
 	--character-set-server=utf8mb4 --collation-server=utf8mb4_general_ci --max-connections=1000 \
 	>"$RUN/mysqld.log" 2>&1 &
 pids+=($!)

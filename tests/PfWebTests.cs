@@ -108,7 +108,7 @@ namespace Tests
         }
 
         [Fact]
-        public void EmptyNameNoCategoryAndNegativeAmountAreRefused()
+        public void EmptyNameNoCategoryNegativeAndTooLargeAmountAreRefused()
         {
             var b = new Browser("pfweb").Get("ItemConfig.aspx");
             b.Post(new() { ["rdbFinacialType"] = "IN", ["txtName"] = "", ["txtDescription"] = "空" + Suffix }, target: "lnkAddItem");
@@ -120,7 +120,9 @@ namespace Tests
             Assert.Contains("收支类型和具体项目名称不能为空！", b.Html);
             AddRecord(b, "IN", "-1", "负数" + Suffix);
             Assert.Contains("收入/支出金额必须大于0", b.Html);
-            Assert.Equal(0L, Db.Scalar("pf", "select count(*) from finacialrecords where description in (@p0, @p1)", "无项目" + Suffix, "负数" + Suffix));
+            AddRecord(b, "OUT", "99999999999999", "太大" + Suffix);
+            Assert.Contains("操作失败!", b.Html);
+            Assert.Equal(0L, Db.Scalar("pf", "select count(*) from finacialrecords where description in (@p0, @p1, @p2)", "无项目" + Suffix, "负数" + Suffix, "太大" + Suffix));
         }
 
         [Fact]

@@ -25,6 +25,7 @@ namespace System.Data.OracleClient
 			b.AllowUserVariables = true;
 			b.TreatTinyAsBoolean = false;
 			b.IgnoreCommandTransaction = true;
+			b.NoBackslashEscapes = true;
 			Inner = new MySqlConnection(b.ConnectionString);
 		}
 
