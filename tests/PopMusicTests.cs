@@ -254,6 +254,7 @@ namespace Tests
             Assert.EndsWith("/UserAdmin.aspx", b.Post(target: Link(b, "用户管理")).Url);
             Assert.EndsWith("/SongsAdmin.aspx", b.Post(target: Link(b, "歌曲管理")).Url);
             Assert.EndsWith("/index.aspx", new Browser("popmusic").Get("UserAdmin.aspx").Url);
+            Assert.EndsWith("/index.aspx", LogIn("user", "user").Get("UserAdmin.aspx").Url);
 
             b = new Browser("popmusic").Get("TopSort.aspx?Year=" + DateTime.Now.Year);
             Assert.EndsWith("/TopSort.aspx?Month=" + DateTime.Now.Month, b.Post(target: Link(b, "本月前10名")).Url);

@@ -14,12 +14,9 @@ namespace PopMusic
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			if(!Page.IsPostBack)
+			if(Session["UserObject"]==null || ((MusicClass.Users)Session["UserObject"]).IsAdmin !="Y")
 			{
-				if(Session["UserObject"]==null)
-				{
-					Response.Redirect("./index.aspx");
-				}
+				Response.Redirect("./index.aspx");
 			}
 		}
 
