@@ -66,6 +66,12 @@ namespace Tests
             var b = LogIn(login, "wrong");
             Assert.EndsWith("/Login.aspx", b.Url);
             Assert.Contains("登录用户名/密码错误，请重试", b.Html);
+
+            // a password as registered, spaces and all
+            var spaced = Profile(login = NewLogin(), "2001", "9", "1");
+            spaced["txtPassword1"] = spaced["txtPassword2"] = " pw";
+            new Browser("studentms").Get("Register.aspx").Post(spaced, target: "lnkRegister");
+            Assert.Contains("/SelectCourse.aspx?itemid=", LogIn(login, " pw").Url);
         }
 
         [Fact]

@@ -52,8 +52,8 @@ namespace StudentMS
 
 		private void lnkLoginIn_Click(object sender, System.EventArgs e)
 		{
-			string actualLoginName = txtUserName.Text.Trim();
-			string actualPassword = txtPassword.Text.Trim();
+			string actualLoginName = txtUserName.Text;
+			string actualPassword = txtPassword.Text;
 			Connect(actualLoginName,actualPassword);
 		}
 		private void Connect(string userName, string password)
