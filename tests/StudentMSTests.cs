@@ -79,6 +79,9 @@ namespace Tests
         {
             var login = NewLogin();
             var code = Register(login);
+            // not without logging in as that student, nor without a student code
+            Assert.EndsWith("/Login.aspx", new Browser("studentms").Get("SelectCourse.aspx?itemid=" + code).Url);
+            Assert.EndsWith("/Login.aspx", new Browser("studentms").Get("SelectCourse.aspx").Url);
             var b = LogIn(login, "pw");
             Assert.Equal(login, b.Doc.GetElementbyId("txtLoginName").GetAttributeValue("value", ""));
             Choose(b, "C001", "C002");
@@ -104,8 +107,9 @@ namespace Tests
         [Fact]
         public void FunctionLists()
         {
-            var code = Register(NewLogin());
-            var b = new Browser("studentms").Get("FunctionLists.aspx?itemid=" + code);
+            var login = NewLogin();
+            var code = Register(login);
+            var b = LogIn(login, "pw").Get("FunctionLists.aspx?itemid=" + code);
             var links = b.Doc.DocumentNode.SelectNodes("//a");
             Assert.Equal("SelectCourse.aspx?itemid=" + code, links[0].GetAttributeValue("href", ""));
             Assert.Equal("Login.aspx", links[1].GetAttributeValue("href", ""));
@@ -119,6 +123,7 @@ namespace Tests
             var login = NewLogin();
             var code = Register(login);
             Choose(LogIn(login, "pw"), "C001");
+            Assert.EndsWith("/Login.aspx", new Browser("studentms").Get("Score.aspx?itemid=t001").Url);
             var b = LogIn("teacher", "teacher");
             Browser Click(string text) => b.Click(b.Row("dgScore", code).SelectSingleNode($".//a[.='{text}']"));
             Browser Update(string score, string second)

@@ -101,12 +101,14 @@ namespace StudentMS
 					//get the studentID returned by the Stored Procedure ' login'
 					string theCode= comm.Parameters[2].Value.ToString();
 					lblMessage.Text = "";
+					Session["studentCode"] = theCode;
 					Response.Redirect("./SelectCourse.aspx?itemid="+theCode);
 				}
 				else if(int.Parse(strFlag) == 2)
 				{
 					lblMessage.Text = "";
 					string theCode = comm.Parameters[2].Value.ToString();
+					Session["teacherCode"] = theCode.ToLower();
 					Response.Redirect("./Score.aspx?itemid="+theCode.ToLower());
 				}
 				else

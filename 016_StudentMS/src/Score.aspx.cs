@@ -28,6 +28,9 @@ namespace StudentMS
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// Put user code to initialize the page here
+			//only the teacher logged in may see and grade his courses
+			if((string)Session["teacherCode"] != Request.QueryString["itemid"])
+				Response.Redirect("./Login.aspx");
 			if(!this.Page.IsPostBack)
 			{
 				//all the course this teacher contributed

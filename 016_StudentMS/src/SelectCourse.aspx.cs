@@ -44,6 +44,9 @@ namespace StudentMS
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			string studentCode = Request.QueryString["itemid"];
+			//only the student logged in may see and change his courses
+			if((string)Session["studentCode"] != studentCode)
+				Response.Redirect("./Login.aspx");
 			string connectString = ConfigurationSettings.AppSettings["SiteOracleServer"]; 
 
 			//create connection
@@ -100,6 +103,8 @@ namespace StudentMS
 					//sex radio button use selected value!!
 					rdbSex.SelectedValue = student.Sex;
 				}
+				else//no such student
+					Response.Redirect("./Login.aspx");
 
 				//isn't post back , bind data!
 				if(!this.Page.IsPostBack)
