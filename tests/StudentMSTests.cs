@@ -124,6 +124,7 @@ namespace Tests
             var code = Register(login);
             Choose(LogIn(login, "pw"), "C001");
             Assert.EndsWith("/Login.aspx", new Browser("studentms").Get("Score.aspx?itemid=t001").Url);
+            Db.Execute("studentms", "update courses set teachercode = 'T001' where coursecode = 'C002'");
             var b = LogIn("teacher", "teacher");
             Browser Click(string text) => b.Click(b.Row("dgScore", code).SelectSingleNode($".//a[.='{text}']"));
             Browser Update(string score, string second)
@@ -148,6 +149,12 @@ namespace Tests
             Assert.Contains("输入数据错误,不能为负数或者超过100!", Update("120", "0").Html);
             Assert.Contains("初试已经及格,不用参加补考,请修正!", Update("80", "50").Html);
             Assert.Equal(55, Stored());
+
+            // the teacher's other course: the list posts back as it changes
+            Db.Execute("studentms", "insert into students_course_list (studentcode, coursecode) values (@p0, 'C002')", code);
+            Assert.Contains("__doPostBack", b.Doc.GetElementbyId("dplCourses").GetAttributeValue("onchange", ""));
+            b.Post(new() { ["dplCourses"] = "C002" }, target: "dplCourses");
+            Assert.Contains("操作系统", b.Row("dgScore", code).InnerText);
 
             b.Post(target: "lnkReturn");
             Assert.EndsWith("/Login.aspx", b.Url);

@@ -48,7 +48,7 @@ namespace StudentMS
 				dplCourses.DataTextField ="name";
 				dplCourses.DataValueField ="courseCode";
 				dplCourses.DataBind();
-				dplCourses.Enabled = false;
+				dplCourses.AutoPostBack = true;
 
 				BindDG();
 				conn.Close();
