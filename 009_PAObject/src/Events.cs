@@ -157,10 +157,9 @@ namespace PAObject
                         return null;
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    // Rethrowing this way resets the stack trace to this line.
-                    throw ex;
+                    throw;
                 }
                 finally
                 {
@@ -272,9 +271,9 @@ namespace PAObject
                     // Callers must check for null before using Count.
                     return alist;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    throw ex;
+                    throw;
                 }
                 finally
                 {
@@ -473,9 +472,9 @@ namespace PAObject
                     return -1;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                throw;
             }
             finally
             {
@@ -543,9 +542,9 @@ namespace PAObject
                 // raw code is returned.
                 return Int32.Parse(oraCmd.Parameters[6].Value.ToString());
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                throw;
             }
             finally
             {
@@ -651,9 +650,9 @@ namespace PAObject
                 // it.
                 return Int32.Parse(oraCmd.Parameters[13].Value.ToString());
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                throw;
             }
             finally
             {

@@ -100,9 +100,9 @@ namespace PAObject
                     return null;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                throw;
             }
             finally{
                 // The reader is never closed itself; closing the connection here ends it.
@@ -162,9 +162,9 @@ namespace PAObject
                     return null;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                throw;
             }
             finally
             {
