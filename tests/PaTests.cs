@@ -131,6 +131,11 @@ namespace Tests
             SetStatus(b, id, "1");
             Assert.Contains("EventDetail.aspx?itemid=" + id, b.Url);
             Assert.NotNull(Row(id)["actbegintime"]);
+            // saved again as running, it keeps the time it started
+            Db.Execute("pa", "update events set actbegintime = sysdate - interval 1 hour where eventid = @p0", id);
+            var started = Row(id)["actbegintime"];
+            SetStatus(b, id, "1");
+            Assert.Equal(started, Row(id)["actbegintime"]);
             SetStatus(b, id, "2");
             Assert.Equal("Y", Row(id)["isfinished"]);
             Assert.NotNull(Row(id)["actfinishtime"]);

@@ -124,8 +124,9 @@ namespace PAWeb.Implement
 				case "0":
 					break;
 				case "1":
-					
-					this.ev.ActBeginTime="sysdate";
+					// 已开始的事件保留原来的实际开始时间
+					if(this.ev.ActBeginTime=="")
+						this.ev.ActBeginTime="sysdate";
 					break;
 				case "2":
 					this.ev.ActFinishTime="sysdate";
