@@ -157,6 +157,16 @@ namespace Tests
             var id = AddToday(b, "redefine" + Suffix);
             SetStatus(b, id, "4");
             var begin = DateTime.Now.AddDays(2);
+            // a plan begin after the plan finish is refused
+            b.Get("Implement/Redefine.aspx?itemid=" + id);
+            b.Post(new()
+            {
+                ["txtPlanBeginTime"] = begin.AddHours(2).ToString(F),
+                ["txtPlanFinishTime"] = begin.AddHours(1).ToString(F), ["txtFinalFinishTime"] = begin.AddHours(3).ToString(F)
+            }, target: "lbkRedefine");
+            Assert.Contains("请确认填写的各个时间符合逻辑", b.Html);
+            Assert.Equal("Y", Row(id)["isdeleted"]);
+
             b.Get("Implement/Redefine.aspx?itemid=" + id);
             b.Post(new()
             {

@@ -75,7 +75,7 @@ namespace PAWeb.Implement
 					System.DateTime planFinishTime=System.Convert.ToDateTime(strPlanFinishTime);
 					System.DateTime finalFinishTime=System.Convert.ToDateTime(strFinalFinishTime);
 					System.DateTime current=System.DateTime.Now;
-					if(current<planFinishTime&&planFinishTime<=finalFinishTime)
+					if(current<planFinishTime&&beginTime<planFinishTime&&planFinishTime<=finalFinishTime)
 					{
 						eventId = this.Request.QueryString["itemid"];
 						this.ev = new PAObject.Events();
