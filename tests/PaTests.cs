@@ -179,15 +179,29 @@ namespace Tests
             Assert.Equal("改期", row["eventdesc"]);
             Assert.Equal(begin.ToString("yyyy-MM-dd HH:mm"), ((DateTime)row["planbegintime"]).ToString("yyyy-MM-dd HH:mm"));
             Assert.True(Lists(b, "Implement/EventsUnFinished.aspx", id));
+
+            // another user is sent to login from this user's event
+            Db.Execute("pa", "insert ignore into users values ('2', 'other', 'other', '他人', '他人')");
+            var o = new Browser("pa");
+            o.Get("login.aspx").Post(new() { ["txtLoginName"] = "other", ["txtPassword"] = "other", ["btnLoginIn"] = "登录" });
+            Assert.EndsWith("/pa/login.aspx", o.Get("Implement/Redefine.aspx?itemid=" + id).Url);
+            Assert.EndsWith("/pa/login.aspx", o.Get("Implement/EventDetail.aspx?itemid=" + id).Url);
         }
 
         [Fact]
         public void LogoutGoesBackToLogin()
         {
             var b = LogIn();
+            var id = AddToday(b, "logout" + Suffix);
             b.Get("Implement/Logout.aspx");
             Assert.EndsWith("/pa/login.aspx", b.Url);
             Assert.NotNull(b.Doc.GetElementbyId("btnLoginIn"));
+
+            // without a session the pages go back to login
+            foreach (var page in new[] { "Implement/TodayEvents.aspx", "Implement/EventsFinishToday.aspx", "Implement/EventsUnFinished.aspx",
+                "Implement/EventsExpired.aspx", "Implement/EventsDeleted.aspx", "EventHasFinished.aspx", "Implement/AddNewEvent.aspx",
+                "Implement/EventDetail.aspx?itemid=" + id, "Implement/Redefine.aspx?itemid=" + id })
+                Assert.EndsWith("/pa/login.aspx", b.Get(page).Url);
         }
     }
 }

@@ -28,6 +28,12 @@ namespace PAWeb.Implement
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
+			// 未登录或会话已过期时转到登录页
+			if(Session["User"]==null)
+			{
+				this.Response.Redirect("../login.aspx");
+				return;
+			}
 		}
 
 		#region Web 窗体设计器生成的代码

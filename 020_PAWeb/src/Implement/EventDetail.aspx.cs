@@ -32,6 +32,14 @@ namespace PAWeb.Implement
         private PAObject.Events ev;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			// 未登录,或事件不属于当前用户时转到登录页
+			PAObject.Users user=(PAObject.Users)Session["User"];
+			PAObject.Events owned=user==null?null:new PAObject.Events().getEventById(this.Request.QueryString["itemid"]);
+			if(owned==null||owned.EventExer!=user.UserId)
+			{
+				this.Response.Redirect("../login.aspx");
+				return;
+			}
 			// 在此处放置用户代码以初始化页面
             if(!this.IsPostBack)
 			{

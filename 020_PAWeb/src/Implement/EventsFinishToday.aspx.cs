@@ -17,6 +17,12 @@ namespace PAWeb.Implement
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			// 未登录或会话已过期时转到登录页
+			if(Session["User"]==null)
+			{
+				this.Response.Redirect("../login.aspx");
+				return;
+			}
 			string userId=((PAObject.Users)Session["User"]).UserId;
 			PAObject.Events events=new PAObject.Events();
 			DataSet ds=events.getEventByUser(userId,PAObject.EventType.FINISH_TODAY,true);
