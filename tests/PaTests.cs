@@ -131,6 +131,11 @@ namespace Tests
             SetStatus(b, id, "1");
             Assert.Contains("EventDetail.aspx?itemid=" + id, b.Url);
             Assert.NotNull(Row(id)["actbegintime"]);
+            // saved again as running, it keeps the time it started
+            Db.Execute("pa", "update events set actbegintime = sysdate - interval 1 hour where eventid = @p0", id);
+            var started = Row(id)["actbegintime"];
+            SetStatus(b, id, "1");
+            Assert.Equal(started, Row(id)["actbegintime"]);
             SetStatus(b, id, "2");
             Assert.Equal("Y", Row(id)["isfinished"]);
             Assert.NotNull(Row(id)["actfinishtime"]);
@@ -152,6 +157,16 @@ namespace Tests
             var id = AddToday(b, "redefine" + Suffix);
             SetStatus(b, id, "4");
             var begin = DateTime.Now.AddDays(2);
+            // a plan begin after the plan finish is refused
+            b.Get("Implement/Redefine.aspx?itemid=" + id);
+            b.Post(new()
+            {
+                ["txtPlanBeginTime"] = begin.AddHours(2).ToString(F),
+                ["txtPlanFinishTime"] = begin.AddHours(1).ToString(F), ["txtFinalFinishTime"] = begin.AddHours(3).ToString(F)
+            }, target: "lbkRedefine");
+            Assert.Contains("请确认填写的各个时间符合逻辑", b.Html);
+            Assert.Equal("Y", Row(id)["isdeleted"]);
+
             b.Get("Implement/Redefine.aspx?itemid=" + id);
             b.Post(new()
             {
@@ -164,15 +179,29 @@ namespace Tests
             Assert.Equal("改期", row["eventdesc"]);
             Assert.Equal(begin.ToString("yyyy-MM-dd HH:mm"), ((DateTime)row["planbegintime"]).ToString("yyyy-MM-dd HH:mm"));
             Assert.True(Lists(b, "Implement/EventsUnFinished.aspx", id));
+
+            // another user is sent to login from this user's event
+            Db.Execute("pa", "insert ignore into users values ('2', 'other', 'other', '他人', '他人')");
+            var o = new Browser("pa");
+            o.Get("login.aspx").Post(new() { ["txtLoginName"] = "other", ["txtPassword"] = "other", ["btnLoginIn"] = "登录" });
+            Assert.EndsWith("/pa/login.aspx", o.Get("Implement/Redefine.aspx?itemid=" + id).Url);
+            Assert.EndsWith("/pa/login.aspx", o.Get("Implement/EventDetail.aspx?itemid=" + id).Url);
         }
 
         [Fact]
         public void LogoutGoesBackToLogin()
         {
             var b = LogIn();
+            var id = AddToday(b, "logout" + Suffix);
             b.Get("Implement/Logout.aspx");
             Assert.EndsWith("/pa/login.aspx", b.Url);
             Assert.NotNull(b.Doc.GetElementbyId("btnLoginIn"));
+
+            // without a session the pages go back to login
+            foreach (var page in new[] { "Implement/TodayEvents.aspx", "Implement/EventsFinishToday.aspx", "Implement/EventsUnFinished.aspx",
+                "Implement/EventsExpired.aspx", "Implement/EventsDeleted.aspx", "EventHasFinished.aspx", "Implement/AddNewEvent.aspx",
+                "Implement/EventDetail.aspx?itemid=" + id, "Implement/Redefine.aspx?itemid=" + id })
+                Assert.EndsWith("/pa/login.aspx", b.Get(page).Url);
         }
     }
 }
