@@ -68,11 +68,19 @@ namespace Tests
         [Fact]
         public void OrderTwoBooks()
         {
-            var b = LogIn(NewCustomer());
+            var name = NewCustomer();
+            var other = NewCustomer();
+            var b = LogIn(name);
+            // the customer code box changed by hand: the order is still the logged-in customer's
+            b.Doc.GetElementbyId("txtCustomerCode").SetAttributeValue("value", other);
             var code = Order(b, "B001", "B002");
             var po = PO(code);
-            Assert.Equal((103.5m, "UnHandle"), ((decimal)po["originalsum"], po["postatus"]));
+            Assert.Equal((103.5m, "UnHandle", name), ((decimal)po["originalsum"], po["postatus"], po["customercode"]));
             Assert.Equal(new[] { "B001", "B002" }, Db.Query("bed", "select bookcode from podetail where pocode = @p0 order by bookcode", code).Select(r => r["bookcode"]));
+            Assert.Equal(0L, Db.Scalar("bed", "select count(*) from purchaseorder where customercode = @p0", other));
+            // no book ticked: a message, and no order
+            Assert.Equal("请选择图书！", Text(b.Post(new() { ["btnPO"] = "定购" }), "lblMessage"));
+            Assert.Equal(1L, Db.Scalar("bed", "select count(*) from purchaseorder where customercode = @p0", name));
         }
 
         [Fact]
@@ -108,7 +116,10 @@ namespace Tests
         [Fact]
         public void LogOutFromBookShowAndAdminMenu()
         {
-            Assert.EndsWith("/bed/Login.aspx", LogIn(NewCustomer()).Post(new() { ["btnExit"] = "退出" }).Url);
+            var b = LogIn(NewCustomer()).Post(new() { ["btnExit"] = "退出" });
+            Assert.EndsWith("/bed/Login.aspx", b.Url);
+            Assert.EndsWith("/bed/Login.aspx", b.Get("BookShow.aspx").Url);
+            Assert.EndsWith("/bed/Login.aspx", b.Get("QueryPO.aspx").Url);
             Assert.EndsWith("/bed/Login.aspx", Admin().Post(target: "AdminTitle1$lnkExit").Url);
         }
 

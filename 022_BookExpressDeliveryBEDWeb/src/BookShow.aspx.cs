@@ -25,6 +25,8 @@ namespace BookExpressDelivery.BED.Web
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserObject"] == null)
+				Response.Redirect("./Login.aspx");
 			if(!Page.IsPostBack)
 			{
 				this.txtCustomerCode.Text = ((CustomerInfo)Session["UserObject"]).CustomerCode;
@@ -104,6 +106,11 @@ namespace BookExpressDelivery.BED.Web
 					OriginalSum = OriginalSum + float.Parse(tblBookList.Rows[i].Cells[5].Text);
 				}
 			}
+			if(BookList.Count == 0)
+			{
+				this.lblMessage.Text = "请选择图书！";
+				return;
+			}
 			NextSheetNumBLL bllNext = new NextSheetNumBLL();
 			string strPOCode = bllNext.GetNextSheetNum("PurchaseOrder", "POCode");
 			PurchaseOrderInfo TheOrder = new PurchaseOrderInfo();
@@ -114,7 +121,7 @@ namespace BookExpressDelivery.BED.Web
 			TheOrder.PODetail = BookList;
 			TheOrder.POStatus = "UnHandle";
 			TheOrder.ShipTo = this.txtAddress.Text;
-			TheOrder.CustomerCode = this.txtCustomerCode.Text;
+			TheOrder.CustomerCode = ((CustomerInfo)Session["UserObject"]).CustomerCode;
 			PurchaseOrderBLL bllPO = new PurchaseOrderBLL();
 			bllPO.SavePurchaseOrder(TheOrder);
 			this.lblMessage.Text = "定单成功，转入定单查看界面！";

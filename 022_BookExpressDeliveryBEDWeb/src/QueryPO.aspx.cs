@@ -28,8 +28,10 @@ namespace BookExpressDelivery.BED.Web
             // only if it is preserved across postbacks.
             if (!Page.IsPostBack)
 			{
-                // Assumes a CustomerInfo is stored under "UserObject"; with no signed-in customer
-                // this cast yields null and reading CustomerCode throws.
+                // A CustomerInfo is stored under "UserObject" at login; with no signed-in customer
+                // the visitor is sent to the login page.
+                if (Session["UserObject"] == null)
+                    Response.Redirect("./Login.aspx");
                 string strCustomerCode = ((BookExpressDelivery.Modules.CustomerInfo)Session["UserObject"]).CustomerCode;
 				
                 PurchaseOrderBLL pb = new BookExpressDelivery.BusinessLayer.PurchaseOrderBLL();
