@@ -63,6 +63,7 @@ namespace Tests
             Assert.EndsWith("/bed/BookShow.aspx", LogIn(name).Url);
             Assert.EndsWith("/bed/POManage.aspx", Admin().Url);
             Assert.Equal("密码错误！", Text(LogIn(name, "wrong"), "lblMessage"));
+            Assert.Equal("用户不存在！", Text(LogIn(name + "{"), "lblMessage"));
         }
 
         [Fact]

@@ -14,12 +14,11 @@ namespace BookExpressDelivery.BusinessLayer
 		}
 
 		/// <summary>
-		/// Returns null for an empty code without touching storage. A null code throws from
-		/// String.Format, and braces in the code can raise FormatException.
+		/// Returns null for an empty code without touching storage.
 		/// </summary>
 		public BookInfo GetBookByCode(string bookCode)
 		{
-			if(String.Format(bookCode) == String.Empty) return null;
+			if(bookCode == String.Empty) return null;
 
 			// A new data-access object comes from the factory on every call; none is kept between
 			// calls.
@@ -35,7 +34,7 @@ namespace BookExpressDelivery.BusinessLayer
 
 		public ArrayList GetBookByTitle(string title)
 		{
-			if(String.Format(title) == String.Empty) return null;
+			if(title == String.Empty) return null;
 
 			IBook book = BookDAL.Create();
 			return book.GetByTitle(title);			

@@ -14,9 +14,8 @@ namespace BookExpressDelivery.BusinessLayer
 
 		public CustomerInfo GetCustomerByCode(string CustomerCode)
 		{
-			// An empty code returns null before storage is reached. A null code throws from
-			// String.Format.
-			if(String.Format(CustomerCode) == String.Empty) return null;
+			// An empty code returns null before storage is reached.
+			if(CustomerCode == String.Empty) return null;
 
 			ICustomer customer = CustomerDAL.Create();
 			return customer.GetCustomerByCode(CustomerCode);
@@ -24,8 +23,8 @@ namespace BookExpressDelivery.BusinessLayer
 
 		public CustomerInfo GetCustomerByName(string CustomerName)
 		{
-			// Searches by user name; an empty name returns null, and a null name throws.
-			if(String.Format(CustomerName) == String.Empty) return null;
+			// Searches by user name; an empty name returns null.
+			if(CustomerName == String.Empty) return null;
 
 			ICustomer customer = CustomerDAL.Create();
 			return customer.GetCustomerByUserName(CustomerName);			
