@@ -91,7 +91,8 @@ namespace BookExpressDelivery.OracleDAL
 			catch(Exception e)
 			{
 				// Rethrowing with "throw e" resets the stack trace; on failure the connection
-				// opened in PrepareCommand is not closed.
+				// opened in PrepareCommand is closed here, as no reader will close it.
+				conn.Close();
 				throw e;
 			}
 		}
