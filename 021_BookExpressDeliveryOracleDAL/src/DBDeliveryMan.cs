@@ -73,7 +73,7 @@ namespace BookExpressDelivery.OracleDAL
 
 				//get the return DeliveryManInfo object
 				BookExpressDelivery.Modules.DeliveryManInfo manInfo=
-					new BookExpressDelivery.Modules.DeliveryManInfo(manCode,manName,address,telephone,active,status);
+					new BookExpressDelivery.Modules.DeliveryManInfo(reader.GetString(0),manName,address,telephone,active,status);
 				
 				reader.Close();
 			
@@ -114,7 +114,7 @@ namespace BookExpressDelivery.OracleDAL
 			StringBuilder sb=new StringBuilder("Begin ");
 			if(this.GetByCode(manInfo.ManCode)!=null)
 			{
-				string commandText="UPDATE BED.DeliveryMan SET ManName=:ManName,Address=:Address, Telephone=:Telephone,Active = :Active,Status = :Status\r\n\t\t\t\t\t\t\t\t\t\t WHERE ManCode = :ManCode;";
+				string commandText="UPDATE BED.DeliveryMan SET ManName=:ManName,Address=:Address, Telephone=:Telephone,Active = :Active,Status = :Status\r\n\t\t\t\t\t\t\t\t\t\t WHERE lower(ManCode) = lower(:ManCode);";
 				sb.Append(commandText);
 			}
 			else
