@@ -3,6 +3,7 @@ using System.Data;
 using System.Collections;
 using System.Data.OracleClient;
 using System.Text;
+using System.Globalization;
 using BookExpressDelivery.IDAL;
 using BookExpressDelivery.Modules;
 
@@ -51,11 +52,11 @@ namespace BookExpressDelivery.OracleDAL
 				dr.Read();
 
 				string sDBPOCode = dr.IsDBNull(0)?"":dr.GetString(0);
-				// Dates become strings in the current culture's format, and a null date becomes
-				// "", which the save path treats as "no date".
-				string sDBOrderedDate = dr.IsDBNull(1)?"":dr.GetDateTime(1).ToString();
-				string sDBShipDate = dr.IsDBNull(2)?"":dr.GetDateTime(2).ToString();
-				string sDBFinishDate = dr.IsDBNull(3)?"":dr.GetDateTime(3).ToString();
+				// Dates become strings in the 'rrrr-mm-dd hh24:mi:ss' form that the save path parses,
+				// and a null date becomes "", which the save path treats as "no date".
+				string sDBOrderedDate = dr.IsDBNull(1)?"":dr.GetDateTime(1).ToString("yyyy-MM-dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo);
+				string sDBShipDate = dr.IsDBNull(2)?"":dr.GetDateTime(2).ToString("yyyy-MM-dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo);
+				string sDBFinishDate = dr.IsDBNull(3)?"":dr.GetDateTime(3).ToString("yyyy-MM-dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo);
 				string sDBShipTo = dr.IsDBNull(4)?"":dr.GetString(4);
 				float froatDBShipFees = dr.IsDBNull(5)?(float)0.0:dr.GetFloat(5);
 				float froatDBOriginalSum = dr.IsDBNull(6)?(float)0.0:dr.GetFloat(6);
@@ -211,17 +212,17 @@ namespace BookExpressDelivery.OracleDAL
 			//生成一个查询参数
 			OracleParameter[] parms = new OracleParameter[] {	
 													new OracleParameter(":CustomerCode", OracleType.VarChar, 20),
-													new OracleParameter(":DateTime", OracleType.DateTime,7)
+													new OracleParameter(":DateTime", OracleType.VarChar,20)
 													};
 			//给参数赋值
 			parms[0].Value = customerCode;
 			// The date travels as a string and TO_DATE parses it as 'rrrr-mm-dd', e.g.
-			// "2004-03-15"; a time part or another format fails. The match is exact equality, so
-			// only stored dates at midnight are found.
+			// "2004-03-15"; a time part or another format fails. The stored date is cut to its day,
+			// so orders at any time of that day are found.
 			parms[1].Value = dateTime;
 
 			//组织Transact-SQL字符串
-			string sql = "SELECT * FROM BED.PurchaseOrder WHERE CustomerCode = :CustomerCode AND OrderedDate=TO_DATE(:DateTime,'rrrr-mm-dd')";
+			string sql = "SELECT * FROM BED.PurchaseOrder WHERE CustomerCode = :CustomerCode AND TRUNC(OrderedDate)=TO_DATE(:DateTime,'rrrr-mm-dd')";
 
 			//执行查询
 			OracleDataReader dr = OraHelper.ExecuteReader(OraHelper.GetOracleConnection(),CommandType.Text, sql,parms);
@@ -305,8 +306,7 @@ namespace BookExpressDelivery.OracleDAL
 				//给查询参数赋值
 				parms[0].Value = po.OrderedDate;
 				// Dates are bound as strings and parsed in SQL with 'rrrr-mm-dd hh24:mi:ss', so
-				// they must arrive in that format; the culture-formatted strings produced by the
-				// readers may not match it.
+				// they must arrive in that format, as GetByCode and the pages write them.
 				parms[1].Value = po.ShipDate;
 				parms[2].Value = po.FinishDate;
 				parms[3].Value = po.ShipTo;

@@ -5,6 +5,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
+using System.Globalization;
 using BookExpressDelivery.BusinessLayer;
 using BookExpressDelivery.Modules;
 
@@ -115,7 +116,7 @@ namespace BookExpressDelivery.BED.Web
 			string strPOCode = bllNext.GetNextSheetNum("PurchaseOrder", "POCode");
 			PurchaseOrderInfo TheOrder = new PurchaseOrderInfo();
 			TheOrder.POCode = strPOCode;
-			TheOrder.OrderedDate = DateTime.Now.ToString();
+			TheOrder.OrderedDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo);
 			TheOrder.OriginalSum = OriginalSum;
 			TheOrder.ActuralIncome = OriginalSum;
 			TheOrder.PODetail = BookList;

@@ -6,6 +6,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
+using System.Globalization;
 using BookExpressDelivery.BusinessLayer;
 using BookExpressDelivery.Modules;
 
@@ -141,7 +142,7 @@ namespace BookExpressDelivery.BED.Web
 			{
 				if(isShip == true)
 				{
-					TheOrder.ShipDate = DateTime.Now.ToString();			
+					TheOrder.ShipDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo);			
 					if(((DropDownList)e.Item.FindControl("dplMan2")).SelectedValue == "")
 					{
 						lblMessage.Text = "请选择快递人员！";
@@ -159,7 +160,7 @@ namespace BookExpressDelivery.BED.Web
 				{
 					if(isFinished == true)
 					{
-						TheOrder.FinishDate = DateTime.Now.ToString();
+						TheOrder.FinishDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo);
 						// 若完成，置该快递员为可用状态
 						DeliveryManBLL bllDMan2 = new DeliveryManBLL();
 						DeliveryManInfo infoMan2 = bllDMan2.GetManByCode(((DropDownList)e.Item.FindControl("dplMan2")).SelectedValue);
@@ -167,7 +168,7 @@ namespace BookExpressDelivery.BED.Web
 						bllDMan2.SaveManInfo(infoMan2);
 					}
 					bllPO.SavePurchaseOrder(TheOrder);
-					BookDeliveryInfo TheDMan = new BookDeliveryInfo("", DateTime.Now.ToString(), TheOrder.POCode, ((DropDownList)e.Item.FindControl("dplMan2")).SelectedValue);
+					BookDeliveryInfo TheDMan = new BookDeliveryInfo("", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo), TheOrder.POCode, ((DropDownList)e.Item.FindControl("dplMan2")).SelectedValue);
 					BookDeliveryBLL bllDMan = new BookDeliveryBLL();
 					// 须指明配送员			
 					bllDMan.SaveBookDelivery(TheDMan);
