@@ -35,7 +35,7 @@ namespace Tests
         static Browser LogIn(string name, string password = "pw") =>
             new Browser("bbs").Get("login.aspx").Post(new() { ["txtLoginName"] = name, ["txtPassword"] = password, ["btnLogin"] = "登录" });
 
-        static string Text(Browser b, string id) => b.Doc.GetElementbyId(id)?.InnerText;
+        static string Text(Browser b, string id) => HtmlEntity.DeEntitize(b.Doc.GetElementbyId(id)?.InnerText);
 
         static void Click(Browser b, HtmlNode row, string link, Dictionary<string, string> fields = null) =>
             b.Click(row.SelectSingleNode($".//a[.='{link}']"), fields);
@@ -49,6 +49,12 @@ namespace Tests
             Assert.Equal(Db.Scalar("bbs", "select count(*) from users") + "人", Text(b, "lblRegisteredUser"));
             Assert.Equal(Db.Scalar("bbs", "select count(*) from users where loginin = 'Y'") + "人", Text(b, "lblOnlineUserNo"));
             Assert.NotNull(b.Doc.DocumentNode.SelectSingleNode("//a[@href='login.aspx']"));
+
+            // a name and description holding markup show as typed
+            var tag = "c" + Unique();
+            Db.Execute("bbs", "insert into category values (@p0, @p1, @p2)", tag, "讨论<b>" + tag, "如何用<table>排版");
+            var cells = b.Get("").Doc.DocumentNode.SelectNodes($"//table[@id='tbCategory']//tr[td/a[@href='./categories/category.aspx?categoryid={tag}']]/td");
+            Assert.Equal(new[] { "讨论<b>" + tag, "如何用<table>排版" }, cells.Select(td => HtmlEntity.DeEntitize(td.InnerText)));
 
             var name = NewUser();
             Assert.Equal(name, Text(LogIn(name).Get("index.aspx"), "lblUser"));
@@ -104,6 +110,13 @@ namespace Tests
             var b = new Browser("bbs").Get($"categories/MessageDetail.aspx?MsgId={id}m0");
             Assert.Equal(("t0", "admin", "body"), (Text(b, "lblTitle"), Text(b, "lblAuthor"), Text(b, "txtContent").Trim()));
             Assert.StartsWith("2026/1/1 8:00", Text(b, "lblPublishDate"));
+
+            // a title and author holding markup show as typed, on the message and in the category's list
+            Db.Execute("bbs", "update msgs set title = @p1, author = @p2 where msgid = @p0", id + "m0", "<table>怎么用", "a<b>");
+            b.Get($"categories/MessageDetail.aspx?MsgId={id}m0");
+            Assert.Equal(("<table>怎么用", "a<b>"), (Text(b, "lblTitle"), Text(b, "lblAuthor")));
+            var cells = b.Get("categories/category.aspx?categoryid=" + id).Doc.DocumentNode.SelectNodes($"//table[@id='dgMessagesByCategory']//tr[td/a[@href='MessageDetail.aspx?MsgId={id}m0']]/td");
+            Assert.Equal(new[] { "<table>怎么用", "a<b>" }, cells.Skip(1).Take(2).Select(td => HtmlEntity.DeEntitize(td.InnerText)));
         }
 
         [Fact]
@@ -171,6 +184,11 @@ namespace Tests
             Click(b, EditRow(b, "dgCategory"), "更新", Boxes(b, "dgCategory", name + "改", "新描述"));
             Assert.Equal(name + "改|新描述", Db.Scalar("bbs", "select name || '|' || description from category where categoryid = @p0", id));
 
+            // a name and description holding markup show as typed
+            Db.Execute("bbs", "update category set name = @p1, description = @p2 where categoryid = @p0", id, "讨论<b>" + name, "如何用<table>排版");
+            var cells = b.Get("Manage/CategoryManage.aspx").Row("dgCategory", id).SelectNodes("td");
+            Assert.Equal(new[] { "讨论<b>" + name, "如何用<table>排版" }, cells.Skip(1).Take(2).Select(td => HtmlEntity.DeEntitize(td.InnerText)));
+
             b.Post(target: "lnkAddRow");
             Click(b, EditRow(b, "dgCategory"), "更新", Boxes(b, "dgCategory", "", "描述"));
             Assert.Equal("添加新版面失败！", Text(b, "lblMessage"));
@@ -180,12 +198,14 @@ namespace Tests
         public void ManageMessagesMarksDeleted()
         {
             var id = NewCategory(2);
+            Db.Execute("bbs", "update msgs set title = @p1, author = @p2 where msgid = @p0", id + "m0", "<table>怎么用", "a<b>");
             var b = LogIn("admin", "admin").Get("Manage/MessageManage.aspx").Post(new() { ["dplCategory"] = id }, target: "dplCategory");
             Click(b, b.Row("dgMessage", id + "m1"), "编辑");
             Click(b, EditRow(b, "dgMessage"), "更新", Boxes(b, "dgMessage", "on"));
             Assert.Equal("Y", Db.Scalar("bbs", "select void from msgs where msgid = @p0", id + "m1"));
             Assert.Null(b.Row("dgMessage", id + "m1"));
             Assert.NotNull(b.Row("dgMessage", id + "m0"));
+            Assert.Equal(new[] { "<table>怎么用", "a<b>" }, b.Row("dgMessage", id + "m0").SelectNodes("td").Skip(1).Take(2).Select(td => HtmlEntity.DeEntitize(td.InnerText)));
         }
 
         // the grid's row in edit mode

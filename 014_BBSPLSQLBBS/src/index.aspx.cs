@@ -27,10 +27,10 @@ namespace BBS.PLSQLBBS {
                     TableRow tr=new TableRow();
                     tr.BackColor=Color.FromArgb(244,244,244);
                     TableCell tc=new TableCell();
-                    tc.Text="<a href=\"./categories/category.aspx?categoryid="+category.CategoryId+"\">"+category.Name+"</a>";
+                    tc.Text="<a href=\"./categories/category.aspx?categoryid="+category.CategoryId+"\">"+Server.HtmlEncode(category.Name)+"</a>";
                     tr.Cells.Add(tc);
                     tc=new TableCell();
-                    tc.Text=category.Description;
+                    tc.Text=Server.HtmlEncode(category.Description);
                     tr.Cells.Add(tc);
                     
                     tbCategory.Rows.Add(tr);

@@ -10,11 +10,11 @@
 <Columns>
 <asp:BoundColumn DataField="CategoryId" ReadOnly="true" HeaderText="编号"/>
 <asp:TemplateColumn HeaderText="版面">
-<ItemTemplate><%# DataBinder.Eval(Container.DataItem, "Name") %></ItemTemplate>
+<ItemTemplate><%# Server.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "Name"))) %></ItemTemplate>
 <EditItemTemplate><asp:TextBox id="txtName" runat="server" Text='<%# DataBinder.Eval(Container.DataItem, "Name") %>'/></EditItemTemplate>
 </asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="描述">
-<ItemTemplate><%# DataBinder.Eval(Container.DataItem, "Desc") %></ItemTemplate>
+<ItemTemplate><%# Server.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "Desc"))) %></ItemTemplate>
 <EditItemTemplate><asp:TextBox id="txtDesc2" runat="server" Text='<%# DataBinder.Eval(Container.DataItem, "Desc") %>'/></EditItemTemplate>
 </asp:TemplateColumn>
 <asp:EditCommandColumn EditText="编辑" UpdateText="更新" CancelText="取消"/>

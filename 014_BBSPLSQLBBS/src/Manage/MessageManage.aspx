@@ -9,8 +9,12 @@
 <asp:DataGrid id="dgMessage" runat="server" AutoGenerateColumns="false" AllowPaging="true">
 <Columns>
 <asp:BoundColumn DataField="MsgId" ReadOnly="true" HeaderText="编号"/>
-<asp:BoundColumn DataField="Title" ReadOnly="true" HeaderText="标题"/>
-<asp:BoundColumn DataField="Author" ReadOnly="true" HeaderText="作者"/>
+<asp:TemplateColumn HeaderText="标题">
+<ItemTemplate><%# Server.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "Title"))) %></ItemTemplate>
+</asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="作者">
+<ItemTemplate><%# Server.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "Author"))) %></ItemTemplate>
+</asp:TemplateColumn>
 <asp:BoundColumn DataField="PublishDate" ReadOnly="true" HeaderText="发表时间"/>
 <asp:TemplateColumn HeaderText="已删除">
 <ItemTemplate><%# DataBinder.Eval(Container.DataItem, "Deleted") %></ItemTemplate>

@@ -24,9 +24,9 @@ namespace BBS.PLSQLBBS.categories {
                 Message msg=MessageProxy.GetById(MsgId);      //当前文章
                 //文章内部数据
 
-                lblAuthor.Text=msg.Author;
+                lblAuthor.Text=Server.HtmlEncode(msg.Author);
                 lblPublishDate.Text=msg.PublishDate;
-                lblTitle.Text=msg.Title;
+                lblTitle.Text=Server.HtmlEncode(msg.Title);
                 txtContent.Text=msg.Content;
             }
         }

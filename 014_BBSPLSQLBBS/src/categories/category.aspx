@@ -9,8 +9,12 @@
 <asp:DataGrid id="dgMessagesByCategory" runat="server" AutoGenerateColumns="false" AllowPaging="true">
 <Columns>
 <asp:BoundColumn DataField="Id" HeaderText="序号"/>
-<asp:HyperLinkColumn DataNavigateUrlField="MsgId" DataNavigateUrlFormatString="MessageDetail.aspx?MsgId={0}" DataTextField="Title" HeaderText="标题"/>
-<asp:BoundColumn DataField="Author" HeaderText="作者"/>
+<asp:TemplateColumn HeaderText="标题">
+<ItemTemplate><a href='MessageDetail.aspx?MsgId=<%# DataBinder.Eval(Container.DataItem, "MsgId") %>'><%# Server.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "Title"))) %></a></ItemTemplate>
+</asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="作者">
+<ItemTemplate><%# Server.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "Author"))) %></ItemTemplate>
+</asp:TemplateColumn>
 <asp:BoundColumn DataField="PublishDate" HeaderText="发表时间"/>
 </Columns>
 </asp:DataGrid>
