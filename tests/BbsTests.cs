@@ -101,6 +101,12 @@ namespace Tests
             b.Click(b.Doc.DocumentNode.SelectSingleNode("//table[@id='dgMessagesByCategory']//a[.='&gt;']"));
             titles = b.Doc.DocumentNode.SelectNodes("//table[@id='dgMessagesByCategory']//a[starts-with(@href,'MessageDetail.aspx?MsgId=')]");
             Assert.Equal(new[] { "t10", "t11" }, titles.Select(a => a.InnerText));
+
+            // messages of different months list by their date
+            id = NewCategory(2);
+            Db.Execute("bbs", "update msgs set publishdate = @p1 where msgid = @p0", id + "m1", new DateTime(2026, 2, 1, 8, 0, 0));
+            titles = b.Get("categories/category.aspx?categoryid=" + id).Doc.DocumentNode.SelectNodes("//table[@id='dgMessagesByCategory']//a[starts-with(@href,'MessageDetail.aspx?MsgId=')]");
+            Assert.Equal(new[] { "t0", "t1" }, titles.Select(a => a.InnerText));
         }
 
         [Fact]

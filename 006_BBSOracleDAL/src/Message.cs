@@ -22,7 +22,7 @@ namespace BBS.OracleDAL
             //获取select查询语句
             string query = "SELECT MsgId,RowNum as Id,CategoryId,Author,to_char(Publishdate,'MONTHDD hh24:mi') as PublishDate,"
                 + "Title,Content,RootId,Void FROM msgs WHERE upper(categoryid)=:categoryid"
-                + " and void='N' order by publishDate ";
+                + " and void='N' order by msgs.publishDate ";
             OracleParameter[] parameter = {
                                            new OracleParameter("categoryid",OracleType.VarChar)
                                        };
