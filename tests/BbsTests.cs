@@ -146,8 +146,11 @@ namespace Tests
         public void ReplyToMessage()
         {
             var id = NewCategory(1);
+            var b = new Browser("bbs").Get($"categories/MessageDetail.aspx?MsgId={id}m0").Post(new() { ["btnReplay"] = "回复" });
+            Assert.EndsWith("/bbs/login.aspx", b.Url);
+
             var name = NewUser();
-            var b = LogIn(name).Get("categories/category.aspx?categoryid=" + id).Get($"categories/MessageDetail.aspx?MsgId={id}m0");
+            b = LogIn(name).Get("categories/category.aspx?categoryid=" + id).Get($"categories/MessageDetail.aspx?MsgId={id}m0");
             b.Post(new() { ["btnReplay"] = "回复" });
             Assert.Equal("RE:t0", b.Doc.GetElementbyId("txtMsgTitle").GetAttributeValue("value", ""));
             b.Post(new() { ["btnPost"] = "发表" });

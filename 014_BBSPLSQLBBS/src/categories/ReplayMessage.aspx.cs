@@ -16,6 +16,7 @@ namespace BBS.PLSQLBBS.categories {
         protected System.Web.UI.WebControls.Label lblUser;
 
         private void Page_Load(object sender, System.EventArgs e) {
+            if(Session["CategoryId"]==null||Session["LoginName"]==null) Response.Redirect("../login.aspx");
             if(!Page.IsPostBack) {
                 string MsgId=Request.QueryString["MsgId"];
                 Message msg=MessageProxy.GetById(MsgId);
