@@ -80,12 +80,16 @@ namespace Tests
             var b = LogIn(name).Post(target: "lnkLogout");
             Assert.EndsWith("/bbs/login.aspx", b.Url);
             Assert.Equal("N", Db.Scalar("bbs", "select loginin from users where loginname = @p0", name));
+            Assert.Equal("", Text(b.Get("index.aspx"), "lblUser"));
 
             b = LogIn(name).Get("categories/category.aspx?categoryid=1").Post(target: "lnkExist");
             Assert.EndsWith("/bbs/login.aspx", b.Url);
             Assert.Equal("N", Db.Scalar("bbs", "select loginin from users where loginname = @p0", name));
+            Assert.Equal("", Text(b.Get("index.aspx"), "lblUser"));
 
-            Assert.EndsWith("/bbs/login.aspx", LogIn("admin", "admin").Post(target: "AdminMenu11$lnkExit").Url);
+            b = LogIn("admin", "admin").Post(target: "AdminMenu11$lnkExit");
+            Assert.EndsWith("/bbs/login.aspx", b.Url);
+            Assert.Equal("", Text(b.Get("index.aspx"), "lblUser"));
         }
 
         [Fact]

@@ -63,6 +63,7 @@ namespace BBS.PLSQLBBS {
                 BBS.Models.Users user=UserProxy.GetUserByName((string)Session["LoginName"]);
                 user.LoginIn="N";
                 UserProxy.UpdateUser(user.UserId,user.Password,user.IsAdmin,user.Void,user.LoginIn);
+                Session.Remove("LoginName");
             }
             Response.Redirect("./login.aspx");
         }

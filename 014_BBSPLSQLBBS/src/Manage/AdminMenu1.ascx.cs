@@ -54,6 +54,7 @@ namespace BBS.PLSQLBBS.Manage {
         }
 
         private void lnkExit_Click(object sender, System.EventArgs e) {
+            Session.Remove("LoginName");
             Response.Redirect("../login.aspx");
         }
     }
