@@ -205,6 +205,13 @@ namespace Tests
             b.Post(target: "lnkAddRow");
             Click(b, EditRow(b, "dgCategory"), "更新", Boxes(b, "dgCategory", "", "描述"));
             Assert.Equal("添加新版面失败！", Text(b, "lblMessage"));
+
+            // a new row alone on a new page, then cancelled: back to the last page that has rows
+            while (Convert.ToInt64(Db.Scalar("bbs", "select count(*) from category")) % 10 != 0) NewCategory();
+            b.Get("Manage/CategoryManage.aspx").Post(target: "lnkAddRow");
+            Click(b, EditRow(b, "dgCategory"), "取消");
+            Assert.Null(EditRow(b, "dgCategory"));
+            Assert.Equal(10, b.Doc.DocumentNode.SelectNodes("//table[@id='dgCategory']//a[.='编辑']")?.Count);
         }
 
         [Fact]

@@ -68,7 +68,11 @@ namespace BBS.PLSQLBBS.Manage {
 
         private void dgCategory_CancelCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e) {
             dgCategory.EditItemIndex=-1;
-            dgCategory.DataSource=CreateDatasource();
+            DataTable dt=CreateDatasource();
+            //取消的新行独占最后一页时，回到现有的最后一页
+            if(dgCategory.CurrentPageIndex>(dt.Rows.Count-1)/dgCategory.PageSize)
+                dgCategory.CurrentPageIndex=(dt.Rows.Count-1)/dgCategory.PageSize;
+            dgCategory.DataSource=dt;
             dgCategory.DataBind();
         }
 
