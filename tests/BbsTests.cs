@@ -226,6 +226,21 @@ namespace Tests
             Assert.Null(b.Row("dgMessage", id + "m1"));
             Assert.NotNull(b.Row("dgMessage", id + "m0"));
             Assert.Equal(new[] { "<table>怎么用", "a<b>" }, b.Row("dgMessage", id + "m0").SelectNodes("td").Skip(1).Take(2).Select(td => HtmlEntity.DeEntitize(td.InnerText)));
+
+            // with no category at all the pages that list them still open
+            var kept = Db.Query("bbs", "select * from category");
+            Db.Execute("bbs", "set statement foreign_key_checks = 0 for delete from category");
+            try
+            {
+                Assert.Equal(200, b.Get("Manage/MessageManage.aspx").Status);
+                Assert.Equal(200, b.Get("Manage/CategoryManage.aspx").Status);
+                Assert.Equal(200, b.Get("index.aspx").Status);
+            }
+            finally
+            {
+                foreach (var c in kept)
+                    Db.Execute("bbs", "insert into category values (@p0, @p1, @p2)", c["categoryid"], c["name"], c["description"]);
+            }
         }
 
         // the grid's row in edit mode

@@ -29,22 +29,28 @@ namespace BBS.OracleDAL
             parameter[1].Direction = ParameterDirection.Output;
 
             OracleDataReader dr = OraHelper.ExecuteReader(OraHelper.GetOracleConnection(), CommandType.StoredProcedure, "BBS.CATEGORYPROFILE.GETCATEGORY", parameter);
-            if (Convert.ToInt32(parameter[1].Value.ToString()) != 1)
-                throw new Exception(parameter[1].Value.ToString());
-            //将查询到的结果封装到categoryList中
-            while (dr.Read())
+            try
             {
+                if (Convert.ToInt32(parameter[1].Value.ToString()) != 1)
+                    throw new Exception(parameter[1].Value.ToString());
+                //将查询到的结果封装到categoryList中
                 if (categoryList == null)
                     categoryList = new ArrayList();
-                categoryList.Add(new BBS.Models.Category(dr.IsDBNull(0) ? "" : dr.GetString(0),
-                        dr.IsDBNull(1) ? "" : dr.GetString(1),
-                        dr.IsDBNull(2) ? "" : dr.GetString(2)
-                    ));
+                while (dr.Read())
+                {
+                    categoryList.Add(new BBS.Models.Category(dr.IsDBNull(0) ? "" : dr.GetString(0),
+                            dr.IsDBNull(1) ? "" : dr.GetString(1),
+                            dr.IsDBNull(2) ? "" : dr.GetString(2)
+                        ));
+                }
+                return categoryList;
             }
-            //关闭DataReader
-            if (!dr.IsClosed)
-                dr.Close();
-            return categoryList;
+            finally
+            {
+                //关闭DataReader
+                if (!dr.IsClosed)
+                    dr.Close();
+            }
         }
         /// <summary>
         /// 根据属性获取分类信息

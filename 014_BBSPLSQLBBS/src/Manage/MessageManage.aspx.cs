@@ -51,6 +51,7 @@ namespace BBS.PLSQLBBS.Manage {
         #endregion
         
         private DataTable ReArrangeDataSet() {
+            if(dplCategory.SelectedItem==null) return null;
             DataSet ds=MessageProxy.GetByCategoryId(dplCategory.SelectedValue,dplCategory.SelectedItem.Text);
             DataTable dt=ds.Tables[0];
             dt.Columns.Add("Deleted",typeof(bool));
