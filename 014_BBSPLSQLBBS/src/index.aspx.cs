@@ -27,10 +27,10 @@ namespace BBS.PLSQLBBS {
                     TableRow tr=new TableRow();
                     tr.BackColor=Color.FromArgb(244,244,244);
                     TableCell tc=new TableCell();
-                    tc.Text="<a href=\"./categories/category.aspx?categoryid="+category.CategoryId+"\">"+category.Name+"</a>";
+                    tc.Text="<a href=\"./categories/category.aspx?categoryid="+category.CategoryId+"\">"+Server.HtmlEncode(category.Name)+"</a>";
                     tr.Cells.Add(tc);
                     tc=new TableCell();
-                    tc.Text=category.Description;
+                    tc.Text=Server.HtmlEncode(category.Description);
                     tr.Cells.Add(tc);
                     
                     tbCategory.Rows.Add(tr);
@@ -63,6 +63,7 @@ namespace BBS.PLSQLBBS {
                 BBS.Models.Users user=UserProxy.GetUserByName((string)Session["LoginName"]);
                 user.LoginIn="N";
                 UserProxy.UpdateUser(user.UserId,user.Password,user.IsAdmin,user.Void,user.LoginIn);
+                Session.Remove("LoginName");
             }
             Response.Redirect("./login.aspx");
         }
