@@ -43,6 +43,10 @@ namespace Tests
             return name;
         }
 
+        // The site's connections to its database, other than the one asking.
+        static long Connections() =>
+            (long)Db.Scalar("bookmanage", "select count(*) from information_schema.processlist where user = 'bookmanage' and id <> connection_id()");
+
         [Fact]
         public void Login_AdminAndStudentLandOnTheirPages()
         {
@@ -168,7 +172,9 @@ namespace Tests
             Db.Execute("bookmanage", "insert into borrow (bookid, usercode) values (@p0, @p1)", id, user);
             var b = Login("admin", "admin").Get("Admin_MatainUser.aspx").Post(new() { ["txtUserName"] = user, ["btnQuery"] = "查询" });
             Assert.Equal(user, Cell(b, "还书" + T, 2));
+            var open = Connections();
             Assert.Contains("还书成功！！！", Click(b, "还书", "还书" + T).Html);
+            Assert.True(Connections() <= open, "the return left connections open");
             Assert.Equal(2m, Db.Scalar("bookmanage", "select quantity from book where bookid = @p0", id));
             var loan = Db.Query("bookmanage", "select * from borrow where bookid = @p0", id)[0];
             Assert.Equal(("Y", "A001", true), ((string)loan["finished"], (string)loan["auditor"], loan["actreturndate"] != null));

@@ -169,6 +169,7 @@ namespace BMLogic
 				else
 					bks.Add(new Book(id,nm,ph,au,qt));
 			}
+			dr.Close();
 			return bks;
 		}
 

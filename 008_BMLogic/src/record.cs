@@ -79,10 +79,14 @@ namespace BMLogic
 				this.AuditPass = dr.IsDBNull(5)?"":dr.GetString(5);
 				this.Auditor = dr.IsDBNull(6)?"":dr.GetString(6);
 				this.Finished = dr.IsDBNull(7)?"":dr.GetString(7);
+				dr.Close();
 				return this;
 			}
 			else
+			{
+				dr.Close();
 				return null;
+			}
 		}
 
 		public int SaveRecord(Record rc)

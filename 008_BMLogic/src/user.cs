@@ -63,10 +63,14 @@ namespace BMLogic
 				this.LoginName = dr.GetString(1);
 				this.Password = dr.GetString(2);
 				this.IsAdmin = dr.GetString(3);
+				dr.Close();
 				return this;
 			}
 			else
+			{
+				dr.Close();
 				return null;
+			}
 		}
 
 		public bool CanBorrowBook( User user )

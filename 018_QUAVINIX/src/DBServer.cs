@@ -94,12 +94,13 @@ namespace QUAVINIX
             
 			try
 			{
-				// The connection stays open and is not closed here, because the reader needs it;
+				// The connection stays open for the reader, and closing the reader closes it;
 				// the caller must close the reader and has no handle to this connection.
-				return cmd.ExecuteReader();
+				return cmd.ExecuteReader(CommandBehavior.CloseConnection);
 			}
 			catch(Exception e)
 			{
+				closeConnection();
 				throw e;
 			}
 		}
