@@ -56,7 +56,7 @@ namespace BMUI
 			string modifiedId = e.Item.Cells[0].Text;
 			string sql = " update bookmanage.book set name='"+txtName.Replace("'", "''")+"',author='"+txtAuthor.Replace("'", "''")+"', publishHouse='"+txtPublishHouse.Replace("'", "''")+"',quantity="+txtQuantity+" where upper(bookid)='"+modifiedId.ToUpper().Replace("'", "''")+"'";
 			DBServer ms = new DBServer();
-			if ( ms.executeSql(sql,QUAVINIX.SqlCommandType.StoredProcedure)>0)
+			if ( ms.executeSql(sql,QUAVINIX.SqlCommandType.Text)>0)
 			{
 				this.lblMessage.Text = "更新成功！！！";
 				this.dgBooks.EditItemIndex = -1;
@@ -83,7 +83,7 @@ namespace BMUI
 			string deleteId = e.Item.Cells[0].Text;
 			string sql = "delete from bookmanage.book where upper(bookid)='"+deleteId.ToUpper().Replace("'", "''")+"'";
 			DBServer ms = new DBServer();
-			if ( ms.executeSql(sql, QUAVINIX.SqlCommandType.StoredProcedure)>0)
+			if ( ms.executeSql(sql, QUAVINIX.SqlCommandType.Text)>0)
 			{
 				this.lblMessage.Text = "删除成功！！！";
 				this.dgBooks.EditItemIndex = -1;
