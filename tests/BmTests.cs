@@ -104,22 +104,33 @@ namespace Tests
             var id = NewBook("借阅" + T, 2);
             var b = Login("student", "student").Get("BorrowBook.aspx?itemid=" + id);
             Assert.Equal("借阅" + T, b.Doc.GetElementbyId("txtName").GetAttributeValue("value", ""));
+            // another user borrows the book after the page showed its stock
+            Login(NewUser("o" + T), "pw").Get("BorrowBook.aspx?itemid=" + id).Post(new() { ["btnBorrow"] = "借阅" });
             b.Post(new() { ["btnBorrow"] = "借阅" });
             Assert.Contains("借阅成功！", b.Html);
-            Assert.Equal(1m, Db.Scalar("bookmanage", "select quantity from book where bookid = @p0", id));
+            Assert.Equal(0m, Db.Scalar("bookmanage", "select quantity from book where bookid = @p0", id));
             Assert.Equal(1L, Db.Scalar("bookmanage", "select count(*) from borrow where bookid = @p0 and usercode = 'S001' and finished = 'N' and planreturndate > sysdate + interval 29 day", id));
         }
 
         [Fact]
-        public void BorrowBook_RefusesTheSameBookTwiceAndABookOutOfStock()
+        public void BorrowBook_RefusesTheSameBookTwiceAnOverdueUserAndAMissingOrOutOfStockBook()
         {
-            var b = Login("student", "student").Get("BorrowBook.aspx?itemid=" + NewBook("两次" + T, 3));
-            b.Post(new() { ["btnBorrow"] = "借阅" }).Post(new() { ["btnBorrow"] = "借阅" });
-            Assert.Contains("您已经借阅了此书，不能借同一本书多次！！！", b.Html);
-            var id = NewBook("无库存" + T, 0);
-            b.Get("BorrowBook.aspx?itemid=" + id).Post(new() { ["btnBorrow"] = "借阅" });
-            Assert.Contains("此图书已全部借出！！！", b.Html);
-            Assert.Equal(0L, Db.Scalar("bookmanage", "select count(*) from borrow where bookid = @p0", id));
+            var late = NewUser("l" + T);
+            Db.Execute("bookmanage", "insert into borrow (bookid, usercode, planreturndate) values ('1', @p0, sysdate - interval 1 day)", late);
+            try
+            {
+                var b = Login("student", "student").Get("BorrowBook.aspx?itemid=" + NewBook("两次" + T, 3));
+                b.Post(new() { ["btnBorrow"] = "借阅" }).Post(new() { ["btnBorrow"] = "借阅" });
+                Assert.Contains("您已经借阅了此书，不能借同一本书多次！！！", b.Html);
+                var id = NewBook("无库存" + T, 0);
+                b.Get("BorrowBook.aspx?itemid=" + id).Post(new() { ["btnBorrow"] = "借阅" });
+                Assert.Contains("此图书已全部借出！！！", b.Html);
+                Assert.Equal(0L, Db.Scalar("bookmanage", "select count(*) from borrow where bookid = @p0", id));
+                Assert.Equal(200, b.Get("BorrowBook.aspx?itemid=none" + T).Status);
+                Assert.Contains("发生逻辑错误，不存在此图书！！！", b.Post(new() { ["btnBorrow"] = "借阅" }).Html);
+                Assert.Contains("不能借书，您有逾期书籍，请与管理员联系！！！", Login(late, "pw").Get("BorrowBook.aspx?itemid=2").Post(new() { ["btnBorrow"] = "借阅" }).Html);
+            }
+            finally { Db.Execute("bookmanage", "delete from borrow where usercode = @p0", late); }
         }
 
         [Fact]

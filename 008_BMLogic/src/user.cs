@@ -76,7 +76,8 @@ namespace BMLogic
 		public bool CanBorrowBook( User user )
 		{
 			string sql = "select count(rownum) from bookmanage.borrow"
-				+" where upper(Finished) = 'N' and actreturnDate is null and planReturnDate < sysdate";
+				+" where upper(Finished) = 'N' and actreturnDate is null and planReturnDate < sysdate"
+				+" and upper(usercode) = '"+user.UserId.ToUpper().Replace("'", "''")+"'";
 			Int32 n = Convert.ToInt32(new DBServer().exeScalar( sql, SqlCommandType.Text ));
 			if( n>0 )
 				return false;

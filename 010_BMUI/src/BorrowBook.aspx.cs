@@ -31,7 +31,8 @@ namespace BMUI
 				//取出书籍的Id
 				this.itemid = Request.QueryString["itemid"];
 				bk = new BMLogic.Book();
-				this.bk = (BMLogic.Book) bk.GetById(itemid)[0];
+				System.Collections.ArrayList bks = bk.GetById(itemid);
+				this.bk = bks == null ? null : (BMLogic.Book) bks[0];
 				if(bk != null)
 				{
 				this.txtName.Text = bk.Name;
@@ -70,6 +71,7 @@ namespace BMUI
 			//调用用户类的方法，检察该用户是否可以借书,如果该用户有
 			//逾期来归还的书籍，则不能借书
 			User user = new User();
+			user.UserId = (string)Session["UserId"];
 			if(false==user.CanBorrowBook(user))
 			{
 				this.lblMessage.Text="不能借书，您有逾期书籍，请与管理员联系！！！";
@@ -77,7 +79,13 @@ namespace BMUI
 			}
 			//重新获得书籍表信息
 			bk = new Book();
-			this.bk = (BMLogic.Book) bk.GetById(Request.QueryString["itemid"])[0];
+			System.Collections.ArrayList bks = bk.GetById(Request.QueryString["itemid"]);
+			this.bk = bks == null ? null : (BMLogic.Book) bks[0];
+			if(this.bk == null)
+			{
+				this.lblMessage.Text = "发生逻辑错误，不存在此图书！！！";
+				return;
+			}
 			//是否已经借阅过此书
 			Record recd = new Record();
 			recd.UserCode = (string)Session["UserId"];
@@ -90,7 +98,7 @@ namespace BMUI
 			}
 
 			//检查数量数据是否合法
-			int bookQuantity = int.Parse(this.txtQuantity.Text);
+			int bookQuantity = this.bk.Quantity;
 			if(bookQuantity < 1) 
 			{
 				this.lblMessage.Text="此图书已全部借出！！！";
