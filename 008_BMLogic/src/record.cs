@@ -73,7 +73,7 @@ namespace BMLogic
 			{
 				this.BookId = dr.IsDBNull(0)?"":dr.GetString(0);
 				this.UserCode = dr.IsDBNull(1)?"":dr.GetString(1);
-				this.BorrowDate = dr.IsDBNull(2)?"":dr.GetDateTime(2).ToString();
+				this.BorrowDate = dr.IsDBNull(2)?"":dr.GetDateTime(2).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
 				this.PlanReturnDate = dr.IsDBNull(3)?"":dr.GetDateTime(3).ToString();
 				this.ActReturnDate = dr.IsDBNull(4)?"":dr.GetDateTime(4).ToString();
 				this.AuditPass = dr.IsDBNull(5)?"":dr.GetString(5);
@@ -107,8 +107,8 @@ namespace BMLogic
 		public int DeleteRecord(Record rc)
 		{
 			string sql="delete from bookmanage.borrow where bookid='"+Escape(rc.BookId)
-				+"' and usercode='"+Escape(rc.UserCode)+"' and borrowDate='"
-				+Escape(rc.BorrowDate)+"'";
+				+"' and usercode='"+Escape(rc.UserCode)+"' and borrowDate=to_date('"
+				+Escape(rc.BorrowDate)+"','rrrr-mm-dd hh24:mi:ss')";
 			return dbop.executeSql( sql, SqlCommandType.Text );
 		}
 
