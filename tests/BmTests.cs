@@ -43,6 +43,10 @@ namespace Tests
             return name;
         }
 
+        // The site's connections to its database, other than the one asking.
+        static long Connections() =>
+            (long)Db.Scalar("bookmanage", "select count(*) from information_schema.processlist where user = 'bookmanage' and id <> connection_id()");
+
         [Fact]
         public void Login_AdminAndStudentLandOnTheirPages()
         {
@@ -100,22 +104,33 @@ namespace Tests
             var id = NewBook("借阅" + T, 2);
             var b = Login("student", "student").Get("BorrowBook.aspx?itemid=" + id);
             Assert.Equal("借阅" + T, b.Doc.GetElementbyId("txtName").GetAttributeValue("value", ""));
+            // another user borrows the book after the page showed its stock
+            Login(NewUser("o" + T), "pw").Get("BorrowBook.aspx?itemid=" + id).Post(new() { ["btnBorrow"] = "借阅" });
             b.Post(new() { ["btnBorrow"] = "借阅" });
             Assert.Contains("借阅成功！", b.Html);
-            Assert.Equal(1m, Db.Scalar("bookmanage", "select quantity from book where bookid = @p0", id));
+            Assert.Equal(0m, Db.Scalar("bookmanage", "select quantity from book where bookid = @p0", id));
             Assert.Equal(1L, Db.Scalar("bookmanage", "select count(*) from borrow where bookid = @p0 and usercode = 'S001' and finished = 'N' and planreturndate > sysdate + interval 29 day", id));
         }
 
         [Fact]
-        public void BorrowBook_RefusesTheSameBookTwiceAndABookOutOfStock()
+        public void BorrowBook_RefusesTheSameBookTwiceAnOverdueUserAndAMissingOrOutOfStockBook()
         {
-            var b = Login("student", "student").Get("BorrowBook.aspx?itemid=" + NewBook("两次" + T, 3));
-            b.Post(new() { ["btnBorrow"] = "借阅" }).Post(new() { ["btnBorrow"] = "借阅" });
-            Assert.Contains("您已经借阅了此书，不能借同一本书多次！！！", b.Html);
-            var id = NewBook("无库存" + T, 0);
-            b.Get("BorrowBook.aspx?itemid=" + id).Post(new() { ["btnBorrow"] = "借阅" });
-            Assert.Contains("此图书已全部借出！！！", b.Html);
-            Assert.Equal(0L, Db.Scalar("bookmanage", "select count(*) from borrow where bookid = @p0", id));
+            var late = NewUser("l" + T);
+            Db.Execute("bookmanage", "insert into borrow (bookid, usercode, planreturndate) values ('1', @p0, sysdate - interval 1 day)", late);
+            try
+            {
+                var b = Login("student", "student").Get("BorrowBook.aspx?itemid=" + NewBook("两次" + T, 3));
+                b.Post(new() { ["btnBorrow"] = "借阅" }).Post(new() { ["btnBorrow"] = "借阅" });
+                Assert.Contains("您已经借阅了此书，不能借同一本书多次！！！", b.Html);
+                var id = NewBook("无库存" + T, 0);
+                b.Get("BorrowBook.aspx?itemid=" + id).Post(new() { ["btnBorrow"] = "借阅" });
+                Assert.Contains("此图书已全部借出！！！", b.Html);
+                Assert.Equal(0L, Db.Scalar("bookmanage", "select count(*) from borrow where bookid = @p0", id));
+                Assert.Equal(200, b.Get("BorrowBook.aspx?itemid=none" + T).Status);
+                Assert.Contains("发生逻辑错误，不存在此图书！！！", b.Post(new() { ["btnBorrow"] = "借阅" }).Html);
+                Assert.Contains("不能借书，您有逾期书籍，请与管理员联系！！！", Login(late, "pw").Get("BorrowBook.aspx?itemid=2").Post(new() { ["btnBorrow"] = "借阅" }).Html);
+            }
+            finally { Db.Execute("bookmanage", "delete from borrow where usercode = @p0", late); }
         }
 
         [Fact]
@@ -168,7 +183,9 @@ namespace Tests
             Db.Execute("bookmanage", "insert into borrow (bookid, usercode) values (@p0, @p1)", id, user);
             var b = Login("admin", "admin").Get("Admin_MatainUser.aspx").Post(new() { ["txtUserName"] = user, ["btnQuery"] = "查询" });
             Assert.Equal(user, Cell(b, "还书" + T, 2));
+            var open = Connections();
             Assert.Contains("还书成功！！！", Click(b, "还书", "还书" + T).Html);
+            Assert.True(Connections() <= open, "the return left connections open");
             Assert.Equal(2m, Db.Scalar("bookmanage", "select quantity from book where bookid = @p0", id));
             var loan = Db.Query("bookmanage", "select * from borrow where bookid = @p0", id)[0];
             Assert.Equal(("Y", "A001", true), ((string)loan["finished"], (string)loan["auditor"], loan["actreturndate"] != null));

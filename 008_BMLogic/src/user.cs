@@ -63,16 +63,21 @@ namespace BMLogic
 				this.LoginName = dr.GetString(1);
 				this.Password = dr.GetString(2);
 				this.IsAdmin = dr.GetString(3);
+				dr.Close();
 				return this;
 			}
 			else
+			{
+				dr.Close();
 				return null;
+			}
 		}
 
 		public bool CanBorrowBook( User user )
 		{
 			string sql = "select count(rownum) from bookmanage.borrow"
-				+" where upper(Finished) = 'N' and actreturnDate is null and planReturnDate < sysdate";
+				+" where upper(Finished) = 'N' and actreturnDate is null and planReturnDate < sysdate"
+				+" and upper(usercode) = '"+user.UserId.ToUpper().Replace("'", "''")+"'";
 			Int32 n = Convert.ToInt32(new DBServer().exeScalar( sql, SqlCommandType.Text ));
 			if( n>0 )
 				return false;
