@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Tests
@@ -29,6 +30,9 @@ namespace Tests
             b.Post(new() { ["dplMonth"] = DateTime.Now.Month.ToString() });
             return (b, Box(b, "txtMonthIncoming"), Box(b, "txtMonthOut"));
         }
+
+        // the site's open connections to its database, the test's own among them
+        static long Sessions() => (long)Db.Scalar("pf", "select count(*) from information_schema.processlist where user = 'pf'");
 
         static decimal Box(Browser b, string id)
         {
@@ -87,6 +91,10 @@ namespace Tests
             Assert.Equal(spent + 20.25m, spent2);
             Assert.Contains("href=\"EditRecord.aspx?itemid=" + Id("工资" + Suffix) + "\"", m.Html);
             Assert.Contains("车费" + Suffix, m.Html);
+            // records opened at the same time each show their own amount
+            var ids = new[] { Id("工资" + Suffix), Id("车费" + Suffix) };
+            Parallel.For(0, 6, i => Assert.Equal(i % 2 == 0 ? "100.5" : "20.25",
+                new Browser("pfweb").Get("EditRecord.aspx?itemid=" + ids[i % 2]).Doc.GetElementbyId("txtAmount").GetAttributeValue("value", "")));
         }
 
         [Fact]
@@ -99,8 +107,11 @@ namespace Tests
             b.Get("EditRecord.aspx?itemid=" + Id(note));
             Assert.Equal("50", b.Doc.GetElementbyId("txtAmount").GetAttributeValue("value", ""));
             Assert.Equal("支出", b.Doc.DocumentNode.SelectSingleNode("//input[@checked]").GetAttributeValue("value", ""));
-            b.Post(new() { ["txtAmount"] = "80", ["txtDetail"] = note + "改" }, target: "lnkSave");
+            var sessions = Sessions();
+            for (var i = 0; i < 5; i++)
+                b.Post(new() { ["txtAmount"] = "80", ["txtDetail"] = note + "改" }, target: "lnkSave");
             Assert.Contains("更新成功！", b.Html);
+            Assert.True(Sessions() <= sessions + 1); // each save gives its connection back
             Assert.Equal(spent + 30, Month().Item3);
             Assert.Equal(note + "改", Db.Scalar("pf", "select description from finacialrecords where recordid = @p0", Id(note + "改")));
             b.Post(target: "lnkCancel");

@@ -6,16 +6,14 @@ namespace PFWeb
 {
 	/// <summary>
 	/// Static helper that runs SQL against the connection string from the SiteOracleServer app
-	/// setting. Every call builds a new connection from that string.
+	/// setting. Every call builds a new connection, command, adapter and DataSet of its own, so
+	/// requests running at the same time do not share them.
 	/// </summary>
 	public class DBHelper
 	{
 		
 		public static string conn = ConfigurationSettings.AppSettings["SiteOracleServer"];
 		private static OracleConnection connection = null;
-		private static OracleCommand comm;
-		private static OracleDataAdapter da;
-		private static DataSet dset; 
 
 		public DBHelper()
 		{
@@ -23,22 +21,36 @@ namespace PFWeb
 
 		public static int executeSql(string sqlCommand)
 		{
-			connection = new OracleConnection(conn);
-			if(connection.State == ConnectionState.Closed)  
-				connection.Open();       
-			comm = new OracleCommand(sqlCommand,connection);
-			return comm.ExecuteNonQuery();;
+			OracleConnection connection = new OracleConnection(conn);
+			try
+			{
+				if(connection.State == ConnectionState.Closed)  
+					connection.Open();       
+				OracleCommand comm = new OracleCommand(sqlCommand,connection);
+				return comm.ExecuteNonQuery();;
+			}
+			finally
+			{
+				connection.Close();
+			}
 		}
 
 		public static int executeSql(string sqlCommand,params OracleParameter[] parameters)
 		{
-			connection = new OracleConnection(conn);
-			if(connection.State == ConnectionState.Closed)  
-				connection.Open();       
-			comm = new OracleCommand(sqlCommand,connection);
-			foreach(OracleParameter parameter in parameters)
-				comm.Parameters.Add (parameter);
-			return comm.ExecuteNonQuery();
+			OracleConnection connection = new OracleConnection(conn);
+			try
+			{
+				if(connection.State == ConnectionState.Closed)  
+					connection.Open();       
+				OracleCommand comm = new OracleCommand(sqlCommand,connection);
+				foreach(OracleParameter parameter in parameters)
+					comm.Parameters.Add (parameter);
+				return comm.ExecuteNonQuery();
+			}
+			finally
+			{
+				connection.Close();
+			}
 		}
 
 		/// <summary>
@@ -47,45 +59,43 @@ namespace PFWeb
 		/// </summary>
 		public static DataSet getDataSet(string sqlCommand)
 		{
-			connection = new OracleConnection(conn);
-			da = new OracleDataAdapter(sqlCommand,connection);
-			dset = new DataSet ();
+			OracleConnection connection = new OracleConnection(conn);
+			OracleDataAdapter da = new OracleDataAdapter(sqlCommand,connection);
+			DataSet dset = new DataSet ();
 			da.Fill (dset);
 			return dset;
 		}
 
 		public static DataSet getDataSet(string sqlCommand,params OracleParameter[] parameters)
 		{
-			connection = new OracleConnection(conn);
-			da = new OracleDataAdapter(sqlCommand,connection);
+			OracleConnection connection = new OracleConnection(conn);
+			OracleDataAdapter da = new OracleDataAdapter(sqlCommand,connection);
 			foreach(OracleParameter parameter in parameters)
 				da.SelectCommand.Parameters.Add (parameter);
-			dset = new DataSet ();
+			DataSet dset = new DataSet ();
 			da.Fill (dset);
 			return dset;
 		}
 
 		/// <summary>
-		/// Fills into the DataSet left by the last getDataSet call, or into a new one if none
-		/// exists yet.
+		/// Fills a new DataSet under the given table name.
 		/// </summary>
 		public static DataSet getDataSet(string sqlCommand,string tableName)
 		{
-			connection = new OracleConnection(conn);
-			da = new OracleDataAdapter(sqlCommand,connection);
-			if(dset == null)
-				dset = new DataSet ();				
+			OracleConnection connection = new OracleConnection(conn);
+			OracleDataAdapter da = new OracleDataAdapter(sqlCommand,connection);
+			DataSet dset = new DataSet ();				
 			da.Fill (dset,tableName);
 			return dset;
 		}
 
 		/// <summary>
-		/// Closes only the connection made by the most recent call above. Before any such call,
-		/// connection is null.
+		/// Each call above closes its own connection, so nothing sets connection any more and it
+		/// stays null: there is nothing left here to close.
 		/// </summary>
 		public static void closeConn()
 		{
-			if(connection.State == ConnectionState.Open)
+			if(connection != null && connection.State == ConnectionState.Open)
 				connection.Close();			
 		}
 
