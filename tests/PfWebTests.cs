@@ -67,10 +67,10 @@ namespace Tests
         {
             var b = new Browser("pfweb");
             var note = "午饭" + Suffix;
-            AddRecord(b, "OUT", "12.5", note);
+            AddRecord(b, "OUT", "1234567.89", note);
             Assert.Contains("增加成功!", b.Html);
             var row = Db.Query("pf", "select * from finacialrecords where description = @p0", note)[0];
-            Assert.Equal(12.5m, (decimal)row["amount"]);
+            Assert.Equal(1234567.89m, (decimal)row["amount"]);
             Assert.Equal(DateTime.Today, ((DateTime)row["recordtime"]).Date);
 
             b.Post(new() { ["dplFinicalItems"] = PickType(b, "IN"), ["txtAmount"] = "3", ["txtDescription"] = "x" }, target: "lnkCancel");
@@ -107,12 +107,14 @@ namespace Tests
             b.Get("EditRecord.aspx?itemid=" + Id(note));
             Assert.Equal("50", b.Doc.GetElementbyId("txtAmount").GetAttributeValue("value", ""));
             Assert.Equal("支出", b.Doc.DocumentNode.SelectSingleNode("//input[@checked]").GetAttributeValue("value", ""));
+            b.Post(new() { ["txtAmount"] = "八十" }, target: "lnkSave");
+            Assert.NotEqual("", b.Doc.GetElementbyId("lblMessage").InnerText);
             var sessions = Sessions();
             for (var i = 0; i < 5; i++)
-                b.Post(new() { ["txtAmount"] = "80", ["txtDetail"] = note + "改" }, target: "lnkSave");
+                b.Post(new() { ["txtAmount"] = "123456.78", ["txtDetail"] = note + "改" }, target: "lnkSave");
             Assert.Contains("更新成功！", b.Html);
             Assert.True(Sessions() <= sessions + 1); // each save gives its connection back
-            Assert.Equal(spent + 30, Month().Item3);
+            Assert.Equal(spent + 123406.78m, Month().Item3);
             Assert.Equal(note + "改", Db.Scalar("pf", "select description from finacialrecords where recordid = @p0", Id(note + "改")));
             b.Post(target: "lnkCancel");
             Assert.EndsWith("Summary.aspx", b.Url);

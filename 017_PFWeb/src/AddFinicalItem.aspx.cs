@@ -88,8 +88,8 @@ namespace PFWeb
 			try
 			{
 				// Only negative amounts are rejected: "0" passes and "-1" does not. Empty or
-				// non-numeric text makes float.Parse throw, and its message is shown instead.
-				if(float.Parse(tempAmount)<0)
+				// non-numeric text makes decimal.Parse throw, and its message is shown instead.
+				if(decimal.Parse(tempAmount)<0)
 				{
 					lblMessage.Text = "收入/支出金额必须大于0";
 					return;
@@ -101,7 +101,7 @@ namespace PFWeb
 				return;
 			}
 			//实例化并执行插入
-			PFWeb.Classes.FinicalRecord FinicalRecord = new PFWeb.Classes.FinicalRecord(tempType,float.Parse(tempAmount),tempDescription);				
+			PFWeb.Classes.FinicalRecord FinicalRecord = new PFWeb.Classes.FinicalRecord(tempType,decimal.Parse(tempAmount),tempDescription);				
 			int result = FinicalRecord.InsertNewItem();
 			// The procedure's output 1 means inserted. Any other value is reported as failure.
 			if(result == 1)

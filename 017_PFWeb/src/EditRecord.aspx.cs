@@ -85,14 +85,15 @@ namespace PFWeb
 
 		private void lnkSave_Click(object sender, System.EventArgs e)
 		{
-			float	  tempAmount;
+			decimal	  tempAmount;
 			try
 			{
-				tempAmount = float.Parse(this.txtAmount.Text);
+				tempAmount = decimal.Parse(this.txtAmount.Text);
 			}
-			catch(InvalidCastException error)
+			catch(Exception error)
 			{
-				throw error;
+				lblMessage.Text = error.Message;
+				return;
 			}
 			string  tempDetail = this.txtDetail.Text;
 

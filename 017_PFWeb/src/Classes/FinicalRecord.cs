@@ -19,7 +19,7 @@ namespace PFWeb.Classes
 		}
 
 		private string _typeCode;
-		private float _amount;		
+		private decimal _amount;		
 		private string _description;
 
 		public string TypeCode 
@@ -28,7 +28,7 @@ namespace PFWeb.Classes
 			set{ _typeCode = value; }
 		}
 		
-		public float Amount
+		public decimal Amount
 		{
 			get{ return _amount; }
 			set{ _amount = value; }
@@ -40,7 +40,7 @@ namespace PFWeb.Classes
 			set{ _description = value; }
 		}		
 
-		public FinicalRecord(string typecode,float amount,string description)
+		public FinicalRecord(string typecode,decimal amount,string description)
 		{
 			TypeCode = typecode;			
 			Amount = amount;			
