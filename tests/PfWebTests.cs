@@ -133,6 +133,7 @@ namespace Tests
             Assert.Contains("收支类型和具体项目名称不能为空！", b.Html);
             AddRecord(b, "IN", "-1", "负数" + Suffix);
             Assert.Contains("收入/支出金额必须大于0", b.Html);
+            Assert.Null(b.Doc.GetElementbyId("txtAmount").Attributes["disabled"]);
             AddRecord(b, "OUT", "99999999999999", "太大" + Suffix);
             Assert.Contains("操作失败!", b.Html);
             Assert.Equal(0L, Db.Scalar("pf", "select count(*) from finacialrecords where description in (@p0, @p1, @p2)", "无项目" + Suffix, "负数" + Suffix, "太大" + Suffix));

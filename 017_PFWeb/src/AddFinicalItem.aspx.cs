@@ -26,18 +26,21 @@ namespace PFWeb
 		protected System.Web.UI.WebControls.RadioButtonList rdbFinacialType;
 
 		/// <summary>
-		/// Load runs on every request, before the postback event handlers. The inputs are therefore
-		/// disabled here each time, and only the type radio list's change handler turns them back
-		/// on.
+		/// The inputs start disabled on the first request, and view state keeps them as they were
+		/// left: the type radio list's change handler turns them on, a successful add turns them
+		/// off again, and a refused add leaves them on so that the user can correct them.
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// A Label keeps its text in view state, so the last message is cleared at the start of
 			// each request.
 			lblMessage.Text = "";
-			dplFinicalItems.Enabled = false;
-			txtAmount.Enabled=false;
-			txtDescription.Enabled=false;		
+			if(!this.Page.IsPostBack)
+			{
+				dplFinicalItems.Enabled = false;
+				txtAmount.Enabled=false;
+				txtDescription.Enabled=false;		
+			}
 		}
 
 
