@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Tests
@@ -29,6 +30,9 @@ namespace Tests
             b.Post(new() { ["dplMonth"] = DateTime.Now.Month.ToString() });
             return (b, Box(b, "txtMonthIncoming"), Box(b, "txtMonthOut"));
         }
+
+        // the site's open connections to its database, the test's own among them
+        static long Sessions() => (long)Db.Scalar("pf", "select count(*) from information_schema.processlist where user = 'pf'");
 
         static decimal Box(Browser b, string id)
         {
@@ -63,10 +67,10 @@ namespace Tests
         {
             var b = new Browser("pfweb");
             var note = "午饭" + Suffix;
-            AddRecord(b, "OUT", "12.5", note);
+            AddRecord(b, "OUT", "1234567.89", note);
             Assert.Contains("增加成功!", b.Html);
             var row = Db.Query("pf", "select * from finacialrecords where description = @p0", note)[0];
-            Assert.Equal(12.5m, (decimal)row["amount"]);
+            Assert.Equal(1234567.89m, (decimal)row["amount"]);
             Assert.Equal(DateTime.Today, ((DateTime)row["recordtime"]).Date);
 
             b.Post(new() { ["dplFinicalItems"] = PickType(b, "IN"), ["txtAmount"] = "3", ["txtDescription"] = "x" }, target: "lnkCancel");
@@ -87,6 +91,10 @@ namespace Tests
             Assert.Equal(spent + 20.25m, spent2);
             Assert.Contains("href=\"EditRecord.aspx?itemid=" + Id("工资" + Suffix) + "\"", m.Html);
             Assert.Contains("车费" + Suffix, m.Html);
+            // records opened at the same time each show their own amount
+            var ids = new[] { Id("工资" + Suffix), Id("车费" + Suffix) };
+            Parallel.For(0, 6, i => Assert.Equal(i % 2 == 0 ? "100.5" : "20.25",
+                new Browser("pfweb").Get("EditRecord.aspx?itemid=" + ids[i % 2]).Doc.GetElementbyId("txtAmount").GetAttributeValue("value", "")));
         }
 
         [Fact]
@@ -99,9 +107,14 @@ namespace Tests
             b.Get("EditRecord.aspx?itemid=" + Id(note));
             Assert.Equal("50", b.Doc.GetElementbyId("txtAmount").GetAttributeValue("value", ""));
             Assert.Equal("支出", b.Doc.DocumentNode.SelectSingleNode("//input[@checked]").GetAttributeValue("value", ""));
-            b.Post(new() { ["txtAmount"] = "80", ["txtDetail"] = note + "改" }, target: "lnkSave");
+            b.Post(new() { ["txtAmount"] = "八十" }, target: "lnkSave");
+            Assert.NotEqual("", b.Doc.GetElementbyId("lblMessage").InnerText);
+            var sessions = Sessions();
+            for (var i = 0; i < 5; i++)
+                b.Post(new() { ["txtAmount"] = "123456.78", ["txtDetail"] = note + "改" }, target: "lnkSave");
             Assert.Contains("更新成功！", b.Html);
-            Assert.Equal(spent + 30, Month().Item3);
+            Assert.True(Sessions() <= sessions + 1); // each save gives its connection back
+            Assert.Equal(spent + 123406.78m, Month().Item3);
             Assert.Equal(note + "改", Db.Scalar("pf", "select description from finacialrecords where recordid = @p0", Id(note + "改")));
             b.Post(target: "lnkCancel");
             Assert.EndsWith("Summary.aspx", b.Url);
@@ -120,6 +133,7 @@ namespace Tests
             Assert.Contains("收支类型和具体项目名称不能为空！", b.Html);
             AddRecord(b, "IN", "-1", "负数" + Suffix);
             Assert.Contains("收入/支出金额必须大于0", b.Html);
+            Assert.Null(b.Doc.GetElementbyId("txtAmount").Attributes["disabled"]);
             AddRecord(b, "OUT", "99999999999999", "太大" + Suffix);
             Assert.Contains("操作失败!", b.Html);
             Assert.Equal(0L, Db.Scalar("pf", "select count(*) from finacialrecords where description in (@p0, @p1, @p2)", "无项目" + Suffix, "负数" + Suffix, "太大" + Suffix));

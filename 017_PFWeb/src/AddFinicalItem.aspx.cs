@@ -26,18 +26,21 @@ namespace PFWeb
 		protected System.Web.UI.WebControls.RadioButtonList rdbFinacialType;
 
 		/// <summary>
-		/// Load runs on every request, before the postback event handlers. The inputs are therefore
-		/// disabled here each time, and only the type radio list's change handler turns them back
-		/// on.
+		/// The inputs start disabled on the first request, and view state keeps them as they were
+		/// left: the type radio list's change handler turns them on, a successful add turns them
+		/// off again, and a refused add leaves them on so that the user can correct them.
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// A Label keeps its text in view state, so the last message is cleared at the start of
 			// each request.
 			lblMessage.Text = "";
-			dplFinicalItems.Enabled = false;
-			txtAmount.Enabled=false;
-			txtDescription.Enabled=false;		
+			if(!this.Page.IsPostBack)
+			{
+				dplFinicalItems.Enabled = false;
+				txtAmount.Enabled=false;
+				txtDescription.Enabled=false;		
+			}
 		}
 
 
@@ -88,8 +91,8 @@ namespace PFWeb
 			try
 			{
 				// Only negative amounts are rejected: "0" passes and "-1" does not. Empty or
-				// non-numeric text makes float.Parse throw, and its message is shown instead.
-				if(float.Parse(tempAmount)<0)
+				// non-numeric text makes decimal.Parse throw, and its message is shown instead.
+				if(decimal.Parse(tempAmount)<0)
 				{
 					lblMessage.Text = "收入/支出金额必须大于0";
 					return;
@@ -101,7 +104,7 @@ namespace PFWeb
 				return;
 			}
 			//实例化并执行插入
-			PFWeb.Classes.FinicalRecord FinicalRecord = new PFWeb.Classes.FinicalRecord(tempType,float.Parse(tempAmount),tempDescription);				
+			PFWeb.Classes.FinicalRecord FinicalRecord = new PFWeb.Classes.FinicalRecord(tempType,decimal.Parse(tempAmount),tempDescription);				
 			int result = FinicalRecord.InsertNewItem();
 			// The procedure's output 1 means inserted. Any other value is reported as failure.
 			if(result == 1)
