@@ -77,8 +77,10 @@ namespace BMLogic
 		{
 			string sql = "select count(rownum) from bookmanage.borrow"
 				+" where upper(Finished) = 'N' and actreturnDate is null and planReturnDate < sysdate"
-				+" and upper(usercode) = '"+user.UserId.ToUpper().Replace("'", "''")+"'";
-			Int32 n = Convert.ToInt32(new DBServer().exeScalar( sql, SqlCommandType.Text ));
+				+" and upper(usercode) = upper(:usercode)";
+			System.Data.OracleClient.OracleParameter parm = new System.Data.OracleClient.OracleParameter("usercode", System.Data.OracleClient.OracleType.VarChar);
+			parm.Value = user.UserId;
+			Int32 n = Convert.ToInt32(new DBServer().exeScalar( sql, SqlCommandType.Text, parm ));
 			if( n>0 )
 				return false;
 			else

@@ -62,9 +62,11 @@ namespace QUAVINIX
 		}
 
 		//执行scalar
-		public object exeScalar(string commandText,SqlCommandType type)
+		public object exeScalar(string commandText,SqlCommandType type,params OracleParameter[] parms)
 		{
 			OracleCommand cmd=new OracleCommand(commandText,getConnection());
+			foreach(OracleParameter parm in parms)
+				cmd.Parameters.Add(parm);
 
 			if(type==SqlCommandType.SQLStatement)
 				cmd.CommandType=CommandType.Text;
