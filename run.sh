@@ -14,7 +14,7 @@ SQL="mariadb --no-defaults --default-character-set=utf8mb4 -S $RUN/mysqld.sock -
 SITES="014_BBSPLSQLBBS bbs bbs src
 022_BookExpressDeliveryBEDWeb bed bed src
 012_PopMusic popmusic popmusic src
-010_BMUI bookmanage bm src
+BMUI bookmanage bm src
 020_PAWeb pa pa src
 016_StudentMS studentms studentms src
 017_PFWeb pf pfweb src
