@@ -18,7 +18,7 @@ BMUI bookmanage bm src
 020_PAWeb pa pa src
 016_StudentMS studentms studentms src
 017_PFWeb pf pfweb src
-011_WebControl - webcontrol example"
+WebControl - webcontrol example"
 
 pids=()
 stop() {
