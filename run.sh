@@ -13,7 +13,7 @@ SQL="mariadb --no-defaults --default-character-set=utf8mb4 -S $RUN/mysqld.sock -
 # folder, database (- for none), URL path, site root in the folder
 SITES="014_BBSPLSQLBBS bbs bbs src
 022_BookExpressDeliveryBEDWeb bed bed src
-012_PopMusic popmusic popmusic src
+PopMusic popmusic popmusic src
 BMUI bookmanage bm src
 020_PAWeb pa pa src
 016_StudentMS studentms studentms src
