@@ -11,7 +11,7 @@ RUN=$ROOT/.run
 SQL="mariadb --no-defaults --default-character-set=utf8mb4 -S $RUN/mysqld.sock -uroot"
 
 # folder, database (- for none), URL path, site root in the folder
-SITES="014_BBSPLSQLBBS bbs bbs src
+SITES="BBS.PLSQLBBS bbs bbs src
 022_BookExpressDeliveryBEDWeb bed bed src
 PopMusic popmusic popmusic src
 BMUI bookmanage bm src
