@@ -16,7 +16,7 @@ SITES="BBS.PLSQLBBS bbs bbs src
 PopMusic popmusic popmusic src
 BMUI bookmanage bm src
 020_PAWeb pa pa src
-016_StudentMS studentms studentms src
+StudentMS studentms studentms src
 017_PFWeb pf pfweb src
 WebControl - webcontrol example"
 
