@@ -17,7 +17,7 @@ PopMusic popmusic popmusic src
 BMUI bookmanage bm src
 020_PAWeb pa pa src
 StudentMS studentms studentms src
-017_PFWeb pf pfweb src
+PFWeb pf pfweb src
 WebControl - webcontrol example"
 
 pids=()
