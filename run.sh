@@ -15,7 +15,7 @@ SITES="BBS.PLSQLBBS bbs bbs src
 022_BookExpressDeliveryBEDWeb bed bed src
 PopMusic popmusic popmusic src
 BMUI bookmanage bm src
-020_PAWeb pa pa src
+PAWeb pa pa src
 StudentMS studentms studentms src
 PFWeb pf pfweb src
 WebControl - webcontrol example"
