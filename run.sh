@@ -12,7 +12,7 @@ SQL="mariadb --no-defaults --default-character-set=utf8mb4 -S $RUN/mysqld.sock -
 
 # folder, database (- for none), URL path, site root in the folder
 SITES="BBS.PLSQLBBS bbs bbs src
-022_BookExpressDeliveryBEDWeb bed bed src
+BookExpressDelivery.BED.Web bed bed src
 PopMusic popmusic popmusic src
 BMUI bookmanage bm src
 PAWeb pa pa src
