@@ -12,11 +12,11 @@ namespace BookExpressDelivery.DALFactory
 
 		public static IBook Create()
 		{
-			string str = ConfigurationSettings.AppSettings["WebDAL"];
-			string str1 = string.Concat(str, ".DBBook");
+			string assemblyName = ConfigurationSettings.AppSettings["WebDAL"];
+			string typeName = string.Concat(assemblyName, ".DBBook");
 			// The type is looked up as "<WebDAL>.DBBook", so its namespace must match the assembly
 			// name.
-			return (IBook)Assembly.Load(str).CreateInstance(str1);
+			return (IBook)Assembly.Load(assemblyName).CreateInstance(typeName);
 		}
 	}
 }

@@ -12,11 +12,11 @@ namespace BookExpressDelivery.DALFactory
 
 		public static IBookDelivery Create()
 		{
-			string str = ConfigurationSettings.AppSettings["WebDAL"];
-			string str1 = string.Concat(str, ".DBBookDelivery");
+			string assemblyName = ConfigurationSettings.AppSettings["WebDAL"];
+			string typeName = string.Concat(assemblyName, ".DBBookDelivery");
 			// CreateInstance returns null when "<WebDAL>.DBBookDelivery" is not found, so callers
 			// can receive null.
-			return (IBookDelivery)Assembly.Load(str).CreateInstance(str1);
+			return (IBookDelivery)Assembly.Load(assemblyName).CreateInstance(typeName);
 		}
 	}
 }

@@ -8,11 +8,11 @@ namespace BookExpressDelivery.DALFactory
 	{
 		public static ICustomer Create()
 		{
-			string str = ConfigurationSettings.AppSettings["WebDAL"];
-			string str1 = string.Concat(str, ".DBCustomer");
+			string assemblyName = ConfigurationSettings.AppSettings["WebDAL"];
+			string typeName = string.Concat(assemblyName, ".DBCustomer");
 			// The setting is used both as the assembly name and as the namespace prefix of
 			// DBCustomer.
-			return (ICustomer)Assembly.Load(str).CreateInstance(str1);
+			return (ICustomer)Assembly.Load(assemblyName).CreateInstance(typeName);
 		}
 
 		public CustomerDAL()

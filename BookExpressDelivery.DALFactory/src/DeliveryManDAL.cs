@@ -14,9 +14,9 @@ namespace BookExpressDelivery.DALFactory
 		{
 			// If "WebDAL" is absent from settings, Assembly.Load receives null and throws before
 			// any instance is created.
-			string str = ConfigurationSettings.AppSettings["WebDAL"];
-			string str1 = string.Concat(str, ".DBDeliveryMan");
-			return (IDeliveryMan)Assembly.Load(str).CreateInstance(str1);
+			string assemblyName = ConfigurationSettings.AppSettings["WebDAL"];
+			string typeName = string.Concat(assemblyName, ".DBDeliveryMan");
+			return (IDeliveryMan)Assembly.Load(assemblyName).CreateInstance(typeName);
 		}
 	}
 }

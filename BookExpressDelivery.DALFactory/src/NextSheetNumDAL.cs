@@ -12,11 +12,11 @@ namespace BookExpressDelivery.DALFactory
 
 		public static INextSheetNum Create()
 		{
-			string str = ConfigurationSettings.AppSettings["WebDAL"];
-			string str1 = string.Concat(str, ".DBNextSheetNum");
+			string assemblyName = ConfigurationSettings.AppSettings["WebDAL"];
+			string typeName = string.Concat(assemblyName, ".DBNextSheetNum");
 			// A fresh DBNextSheetNum instance is built on every call; nothing is cached between
 			// calls.
-			return (INextSheetNum)Assembly.Load(str).CreateInstance(str1);
+			return (INextSheetNum)Assembly.Load(assemblyName).CreateInstance(typeName);
 		}
 	}
 }

@@ -12,10 +12,10 @@ namespace BookExpressDelivery.DALFactory
 
 		public static IPODetail Create()
 		{
-			string str = ConfigurationSettings.AppSettings["WebDAL"];
-			string str1 = string.Concat(str, ".DBPODetail");
+			string assemblyName = ConfigurationSettings.AppSettings["WebDAL"];
+			string typeName = string.Concat(assemblyName, ".DBPODetail");
 			// The cast fails at run time if DBPODetail exists but does not implement IPODetail.
-			return (IPODetail)Assembly.Load(str).CreateInstance(str1);
+			return (IPODetail)Assembly.Load(assemblyName).CreateInstance(typeName);
 		}
 	}
 }

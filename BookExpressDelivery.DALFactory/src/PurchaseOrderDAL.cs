@@ -12,11 +12,11 @@ namespace BookExpressDelivery.DALFactory
 
 		public static IPurchaseOrder Create()
 		{
-			string str = ConfigurationSettings.AppSettings["WebDAL"];
-			string str1 = string.Concat(str, ".DBPurchaseOrder");
+			string assemblyName = ConfigurationSettings.AppSettings["WebDAL"];
+			string typeName = string.Concat(assemblyName, ".DBPurchaseOrder");
 			// The type name must be namespace-qualified exactly, e.g. setting "X" resolves
 			// "X.DBPurchaseOrder".
-			return (IPurchaseOrder)Assembly.Load(str).CreateInstance(str1);
+			return (IPurchaseOrder)Assembly.Load(assemblyName).CreateInstance(typeName);
 		}
 	}
 }
