@@ -13,23 +13,23 @@ namespace BookExpressDelivery.BusinessLayer
 		{
 		}
 
-		public BookDeliveryInfo GetByCode(string bookDeliveryCode)
+		public BookDeliveryInfo GetByCode(string poCode)
 		{
 			// An empty code returns null. A null code throws from String.Format rather than
 			// returning null.
-			if(String.Format(bookDeliveryCode) == String.Empty) return null;
+			if(String.Format(poCode) == String.Empty) return null;
 
 			IBookDelivery bookdelivery = BookDeliveryDAL.Create();
-			return bookdelivery.GetByCode(bookDeliveryCode);
+			return bookdelivery.GetByCode(poCode);
 		}
 
-		public ArrayList GetByCustomerAndDate(string customerCode, string dt)
+		public ArrayList GetByManAndDate(string manCode, string dt)
 		{
 			// Both null and empty return null here. The date string goes through unchecked.
-			if(customerCode == "" || customerCode == null) return null;
+			if(manCode == "" || manCode == null) return null;
 
 			IBookDelivery bookdelivery = BookDeliveryDAL.Create();
-			return bookdelivery.GetByManAndDate(customerCode, dt);			
+			return bookdelivery.GetByManAndDate(manCode, dt);			
 		}
 
 		public BookDeliveryInfo GetByPOCode(string poCode)
