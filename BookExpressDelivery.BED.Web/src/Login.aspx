@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="WebForm1.aspx.cs" AutoEventWireup="false" Inherits="BookExpressDelivery.BED.Web.WebForm1" %>
+<%@ Page language="c#" Codebehind="Login.aspx.cs" AutoEventWireup="false" Inherits="BookExpressDelivery.BED.Web.Login" %>
 <html>
 <head><title>登录</title></head>
 <body>

@@ -10,9 +10,9 @@ using BookExpressDelivery.Modules;
 namespace BookExpressDelivery.BED.Web
 {
 	/// <summary>
-	/// WebForm1 的摘要说明。
+	/// Login 的摘要说明。
 	/// </summary>
-	public class WebForm1 : System.Web.UI.Page
+	public class Login : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.TextBox txtLoginName;
 		protected System.Web.UI.WebControls.DropDownList dplUserType;
