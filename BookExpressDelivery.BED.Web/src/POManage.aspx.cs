@@ -168,10 +168,10 @@ namespace BookExpressDelivery.BED.Web
 						bllDMan2.SaveManInfo(infoMan2);
 					}
 					bllPO.SavePurchaseOrder(TheOrder);
-					BookDeliveryInfo TheDMan = new BookDeliveryInfo("", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo), TheOrder.POCode, ((DropDownList)e.Item.FindControl("dplMan2")).SelectedValue);
-					BookDeliveryBLL bllDMan = new BookDeliveryBLL();
+					BookDeliveryInfo TheDelivery = new BookDeliveryInfo("", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo), TheOrder.POCode, ((DropDownList)e.Item.FindControl("dplMan2")).SelectedValue);
+					BookDeliveryBLL bllDelivery = new BookDeliveryBLL();
 					// 须指明配送员			
-					bllDMan.SaveBookDelivery(TheDMan);
+					bllDelivery.SaveBookDelivery(TheDelivery);
 					dgPOManage.EditItemIndex = -1;
 					dgPOManage.DataSource = this.CreateDataSource();
 					dgPOManage.DataBind();
@@ -195,7 +195,7 @@ namespace BookExpressDelivery.BED.Web
 		private void dgPOManage_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{
 			string strPoCode = e.Item.Cells[0].Text;
-			string strmaxPoCode = e.Item.Cells[1].Text;
+			string strCustomer = e.Item.Cells[1].Text;
 			PurchaseOrderBLL bllPO = new PurchaseOrderBLL();
 			PurchaseOrderInfo TheOrder = bllPO.GetPOByCode(strPoCode);
 			if(TheOrder == null)
