@@ -1,1 +1,1 @@
-<%@ Application Codebehind="BED/Global.asax.cs" Inherits="BED.Global" %>
+<%@ Application Codebehind="Global.asax.cs" Inherits="BED.Global" %>
