@@ -40,9 +40,7 @@ namespace BookExpressDelivery.OracleDAL
 				manCode=reader.IsDBNull(3)?"":reader.GetString(3);
 				reader.Close();
 				//get the return
-				BookExpressDelivery.Modules.BookDeliveryInfo bookDeliveryInfo=
-					new BookExpressDelivery.Modules.BookDeliveryInfo(bookDeliveryCode,deliveryDate,poCode,manCode);
-				return bookDeliveryInfo;
+				return new BookExpressDelivery.Modules.BookDeliveryInfo(bookDeliveryCode,deliveryDate,poCode,manCode);
 			}
 			else
 			{
@@ -113,9 +111,7 @@ namespace BookExpressDelivery.OracleDAL
 				manCode=reader.IsDBNull(3)?"":reader.GetString(3);
 				reader.Close();
 				//get the return
-				BookExpressDelivery.Modules.BookDeliveryInfo bookDeliveryInfo=
-					new BookExpressDelivery.Modules.BookDeliveryInfo(bookDeliveryCode,deliveryDate,poCode,manCode);
-				return bookDeliveryInfo;
+				return new BookExpressDelivery.Modules.BookDeliveryInfo(bookDeliveryCode,deliveryDate,poCode,manCode);
 			}
 			else
 			{
