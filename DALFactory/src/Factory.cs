@@ -13,9 +13,7 @@ namespace DALFactory
             // separating dot.
             string ClassNamespace = path + className;
             // CreateInstance returns null if no such type exists.
-            object obj = System.Reflection.Assembly.Load(path).CreateInstance(ClassNamespace);
-
-            return obj;
+            return System.Reflection.Assembly.Load(path).CreateInstance(ClassNamespace);
         }
     }
 }
