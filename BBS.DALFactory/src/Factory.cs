@@ -14,8 +14,7 @@ namespace BBS.DALFactory
             string obj_path = path + "." + className;
             // The "WebDAL" setting serves as both assembly name and namespace prefix, so they must
             // match.
-            object result = Assembly.Load(path).CreateInstance(obj_path);
-            return result;
+            return Assembly.Load(path).CreateInstance(obj_path);
         }
     }
 }
