@@ -17,12 +17,11 @@ namespace BBS.Models
         }
 
         /// <summary>
-        /// The first parameter is named category but fills CategoryId; OnlineNum is an int, so a
-        /// default instance starts at zero online.
+        /// OnlineNum is an int, so a default instance starts at zero online.
         /// </summary>
-        public Category(string category, string name, string description, int onlinenum)
+        public Category(string categoryId, string name, string description, int onlinenum)
         {
-            CategoryId = category;
+            CategoryId = categoryId;
             Name = name;
             Description = description;
             // No lower bound is enforced, so a negative count is stored as given.
