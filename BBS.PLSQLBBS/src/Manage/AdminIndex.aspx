@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="AdminIndex.aspx.cs" AutoEventWireup="false" Inherits="BBS.PLSQLBBS.AdminIndex" %>
+<%@ Page language="c#" Codebehind="AdminIndex.aspx.cs" AutoEventWireup="false" Inherits="BBS.PLSQLBBS.Manage.AdminIndex" %>
 <%@ Register TagPrefix="uc1" TagName="AdminMenu1" Src="AdminMenu1.ascx" %>
 <html>
 <head><title>论坛管理</title></head>

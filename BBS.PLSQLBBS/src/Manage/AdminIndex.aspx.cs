@@ -1,4 +1,4 @@
-namespace BBS.PLSQLBBS {
+namespace BBS.PLSQLBBS.Manage {
     using System;
     using System.Web;
     using System.Web.UI.WebControls;
