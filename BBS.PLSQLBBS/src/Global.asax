@@ -1,1 +1,1 @@
-<%@ Application Codebehind="PLSQLBBS/global.asax.cs" Inherits="PLSQLBBS.Global" %>
+<%@ Application Codebehind="global.asax.cs" Inherits="PLSQLBBS.Global" %>
