@@ -64,8 +64,7 @@ namespace BBS.PLSQLBBS.Manage {
                 dr[4]=users.Void=="Y"?true:false;
                 dt.Rows.Add(dr);
             }
-            DataView dv=new DataView(dt);
-            return dv;
+            return new DataView(dt);
         }
 
         private void dgUserManage_EditCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e) {
