@@ -76,7 +76,7 @@ namespace MusicClass
             try
             {
                 myconn.Open();
-                return (int)mycmd.ExecuteNonQuery();
+                return mycmd.ExecuteNonQuery();
             }
             finally
             {
