@@ -199,8 +199,7 @@ namespace MusicClass
 			try
 			{
 				myconn.Open();
-				object test=mycmd.ExecuteScalar();
-				if(int.Parse(test.ToString())>=1)
+				if(int.Parse(mycmd.ExecuteScalar().ToString())>=1)
 					return -1;
 				string strsql="INSERT INTO PopMusic.Sort Values(:songid,:description,to_date("
 				+":submittime,'rrrr-mm-dd hh24:mi:ss'),:userid)";
