@@ -1,4 +1,4 @@
-<%@ Control language="c#" Codebehind="AnonymousMenu.aspx.cs" AutoEventWireup="false" Inherits="PopMusic.AnonymousMenu" %>
+<%@ Control language="c#" Codebehind="AnonymousMenu.ascx.cs" AutoEventWireup="false" Inherits="PopMusic.AnonymousMenu" %>
 <asp:LinkButton id="lknTopMonth" runat="server">本月前10名</asp:LinkButton>
 <asp:LinkButton id="lknTopYear" runat="server">本年度前10名</asp:LinkButton>
 <asp:LinkButton id="lnkVote" runat="server">投票</asp:LinkButton>

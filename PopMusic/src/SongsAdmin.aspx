@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="Songs.aspx.cs" AutoEventWireup="false" Inherits="PopMusic.Songs" %>
+<%@ Page language="c#" Codebehind="SongsAdmin.aspx.cs" AutoEventWireup="false" Inherits="PopMusic.Songs" %>
 <%@ Register TagPrefix="uc1" TagName="AdminMenu" Src="AdminMenu.ascx" %>
 <html>
 <head><title>歌曲管理</title></head>
