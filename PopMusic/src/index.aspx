@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="index.aspx.cs" AutoEventWireup="false" Inherits="PopMusic.WebForm1" %>
+<%@ Page language="c#" Codebehind="index.aspx.cs" AutoEventWireup="false" Inherits="PopMusic.Login" %>
 <html>
 <head><title>流行金曲</title></head>
 <body>

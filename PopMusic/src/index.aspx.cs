@@ -8,7 +8,7 @@ namespace PopMusic
 	using System.Web.UI.HtmlControls;
 	using MusicClass;
 
-	public class WebForm1 : System.Web.UI.Page
+	public class Login : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.Button btLogin;
 		protected System.Web.UI.WebControls.TextBox txtLoginName;
