@@ -38,13 +38,13 @@ namespace PopMusic
 		private void InitializeComponent()
 		{    
 			this.btLogin.Click += new System.EventHandler(this.btLogin_Click);
-			this.btnNoname.Click += new System.EventHandler(this.btnCancel_Click);
+			this.btnNoname.Click += new System.EventHandler(this.btnNoname_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
 		#endregion
 
-		private void btnCancel_Click(object sender, System.EventArgs e)
+		private void btnNoname_Click(object sender, System.EventArgs e)
 		{
 			this.txtLoginName.Text ="";
 			this.txtPassword.Text ="";
