@@ -22,8 +22,7 @@ namespace PopMusic
 				dplCategory.DataTextField ="Name";
 				dplCategory.DataValueField ="Id";
 				dplCategory.DataBind();
-				ListItem item = new ListItem("","");
-				dplCategory.Items.Insert(0,item);
+				dplCategory.Items.Insert(0,new ListItem("",""));
 				dplCategory.SelectedValue ="";
 			}
 
