@@ -8,7 +8,7 @@ namespace PopMusic
 	using System.Web.UI.HtmlControls;
 	using MusicClass;
 
-	public class WebForm1 : System.Web.UI.Page
+	public class Login : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.Button btLogin;
 		protected System.Web.UI.WebControls.TextBox txtLoginName;
@@ -38,13 +38,13 @@ namespace PopMusic
 		private void InitializeComponent()
 		{    
 			this.btLogin.Click += new System.EventHandler(this.btLogin_Click);
-			this.btnNoname.Click += new System.EventHandler(this.btnCancel_Click);
+			this.btnNoname.Click += new System.EventHandler(this.btnNoname_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
 		#endregion
 
-		private void btnCancel_Click(object sender, System.EventArgs e)
+		private void btnNoname_Click(object sender, System.EventArgs e)
 		{
 			this.txtLoginName.Text ="";
 			this.txtPassword.Text ="";
