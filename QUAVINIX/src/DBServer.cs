@@ -45,9 +45,9 @@ namespace QUAVINIX
 		{
 			OracleCommand cmd=new OracleCommand(commandText,getConnection());
 
-			// Any value other than SQLStatement, including StoreProcedure or an undefined number,
+			// Any value other than Text, including StoredProcedure or an undefined number,
 			// runs the text as a stored procedure.
-			if(type==SqlCommandType.SQLStatement)
+			if(type==SqlCommandType.Text)
 				cmd.CommandType=CommandType.Text;
 			else
 				cmd.CommandType=CommandType.StoredProcedure;
@@ -68,7 +68,7 @@ namespace QUAVINIX
 			foreach(OracleParameter parm in parms)
 				cmd.Parameters.Add(parm);
 
-			if(type==SqlCommandType.SQLStatement)
+			if(type==SqlCommandType.Text)
 				cmd.CommandType=CommandType.Text;
 			else
 				cmd.CommandType=CommandType.StoredProcedure;
@@ -89,7 +89,7 @@ namespace QUAVINIX
 		{
 			OracleCommand cmd=new OracleCommand(commandText,getConnection());
 
-			if(type==SqlCommandType.SQLStatement)
+			if(type==SqlCommandType.Text)
 				cmd.CommandType=CommandType.Text;
 			else
 				cmd.CommandType=CommandType.StoredProcedure;
@@ -131,10 +131,8 @@ namespace QUAVINIX
 
 	public enum SqlCommandType
 	{
-		SQLStatement=1,
-		StoreProcedure=2,
-		Text=SQLStatement,
-		StoredProcedure=StoreProcedure,
+		Text=1,
+		StoredProcedure=2,
 	}
 
 }
