@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="login.aspx.cs" AutoEventWireup="false" Inherits="BMUI.WebForm1" %>
+<%@ Page language="c#" Codebehind="login.aspx.cs" AutoEventWireup="false" Inherits="BMUI.login" %>
 <html>
 <head><title>图书管理系统 - 登录</title></head>
 <body>

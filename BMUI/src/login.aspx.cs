@@ -7,9 +7,9 @@ namespace BMUI
 	using BMLogic;
 
 	/// <summary>
-	///		WebForm1 的摘要说明。
+	///		login 的摘要说明。
 	/// </summary>
-	public class WebForm1 : System.Web.UI.Page
+	public class login : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.Label lblTitle;
 		protected System.Web.UI.WebControls.LinkButton lnkReset;
