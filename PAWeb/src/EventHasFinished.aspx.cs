@@ -25,7 +25,7 @@ namespace PAWeb
 			}
 			string userId = ((PAObject.Users)Session["User"]).UserId;
 			PAObject.Events events = new PAObject.Events();
-			DataSet ds = events.getEventByUser(userId, PAObject.EventType.HAS_FINISHED, true);
+			DataSet ds = events.getEventByUser(userId, PAObject.EventType.EventHasFinished, true);
 			if(!this.IsPostBack)
 			{
 				if(ds!=null)

@@ -25,7 +25,7 @@ namespace PAWeb.Implement
 			}
 			string userId=((PAObject.Users)Session["User"]).UserId;
 			PAObject.Events events=new PAObject.Events();
-			DataSet ds=events.getEventByUser(userId,PAObject.EventType.FINISH_TODAY,true);
+			DataSet ds=events.getEventByUser(userId,PAObject.EventType.EventsFinishedToday,true);
 			if(!this.IsPostBack)
 			{
 				if(ds!=null)

@@ -24,7 +24,7 @@ namespace PAWeb.Implement
 			}
 			string userId=((PAObject.Users)Session["User"]).UserId;
 			PAObject.Events events=new PAObject.Events();
-			DataSet ds=events.getEventByUser(userId,PAObject.EventType.TODAY,true);
+			DataSet ds=events.getEventByUser(userId,PAObject.EventType.EventsToBeDoneToday,true);
 			if(!this.IsPostBack)
 			{
 				if(ds!=null)
