@@ -13,13 +13,7 @@ namespace PAObject
         EventsUnFinished,
         EventsExpired,
         EventsDeleted,
-        EventHasFinished,
-        TODAY = EventsToBeDoneToday,
-        FINISH_TODAY = EventsFinishedToday,
-        NOT_FINISHED = EventsUnFinished,
-        HAS_EXPIRED = EventsExpired,
-        HAS_DELETED = EventsDeleted,
-        HAS_FINISHED = EventHasFinished
+        EventHasFinished
     }
     /// <summary>
     /// Holds every column as a string: database nulls come back as empty strings and dates as
