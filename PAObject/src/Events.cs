@@ -131,7 +131,7 @@ namespace PAObject
                     {
                          // Columns 5 to 9 are dates turned into text, the rest are read as
                          // strings; any null becomes "" so callers never see DBNull.
-                         Events ev = new Events(dr.IsDBNull(0)?"":dr.GetString(0),
+                         return new Events(dr.IsDBNull(0)?"":dr.GetString(0),
                                         dr.IsDBNull(1)?"":dr.GetString(1),
                                         dr.IsDBNull(2)?"":dr.GetString(2),
                                         dr.IsDBNull(3)?"":dr.GetString(3),
@@ -144,7 +144,6 @@ namespace PAObject
                                         dr.IsDBNull(10)?"":dr.GetString(10),
                                         dr.IsDBNull(11)?"":dr.GetString(11),
                                         dr.IsDBNull(12)?"":dr.GetString(12));
-                        return ev;
                     }
                     else
                     {

@@ -90,9 +90,7 @@ namespace PAObject
                     string name = dr.GetString(3);
                     string desc = dr.GetString(4);
                     // The login name comes from the argument, not from the row.
-                    Users user = new Users(userId,loginName,name,desc);
-                    
-                    return user;
+                    return new Users(userId,loginName,name,desc);
                 }
                 else
                 {
@@ -154,8 +152,7 @@ namespace PAObject
                     string loginName = dr.GetString(2);
                     string name = dr.GetString(4);
                     string desc = dr.GetString(5);
-                    Users user = new Users(userId,loginName,name,desc);
-                    return user;
+                    return new Users(userId,loginName,name,desc);
                 }
                 else
                 {
