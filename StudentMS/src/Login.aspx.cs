@@ -58,11 +58,9 @@ namespace StudentMS
 		}
 		private void Connect(string userName, string password)
 		{
-			string connectString = ConfigurationSettings.AppSettings["SiteOracleServer"];
-			OracleConnection conn = new OracleConnection(connectString);
+			OracleConnection conn = new OracleConnection(ConfigurationSettings.AppSettings["SiteOracleServer"]);
 
-			string binder = "StudentProfile.login";
-			OracleCommand comm = new OracleCommand(binder, conn);
+			OracleCommand comm = new OracleCommand("StudentProfile.login", conn);
 			comm.CommandType = System.Data.CommandType.StoredProcedure;
 
 			OracleParameter loginName  = new OracleParameter("var_loginName",OracleType.VarChar,20);

@@ -95,8 +95,7 @@ namespace StudentMS
 			string grade = dplGrade.SelectedValue;
 			string desc = txtDesc.Text;
 
-			string connectString = ConfigurationSettings.AppSettings["SiteOracleServer"];
-			OracleConnection conn = new OracleConnection(connectString);
+			OracleConnection conn = new OracleConnection(ConfigurationSettings.AppSettings["SiteOracleServer"]);
 			
 			 //save the profile information include Grade and Courses
 			OracleCommand comm= new OracleCommand("studentprofile.saveStudentProfile",conn);

@@ -102,8 +102,7 @@ namespace StudentMS
 		
 		private void getConnection(string commandText,int type)
 		{
-			string connectString = ConfigurationSettings.AppSettings["SiteOracleServer"];
-			conn = new OracleConnection(connectString);
+			conn = new OracleConnection(ConfigurationSettings.AppSettings["SiteOracleServer"]);
 			comm = new OracleCommand(commandText,conn);
 			
 			if(type == 0)
@@ -180,8 +179,7 @@ namespace StudentMS
 			string updateCommand = "update students_course_list set score =:score, secondscore=:secondScore where studentCode = :studentCode and courseCode =:courseCode";
 		
 
-			string connString = ConfigurationSettings.AppSettings["SiteOracleServer"];
-			OracleConnection conn = new OracleConnection(connString);
+			OracleConnection conn = new OracleConnection(ConfigurationSettings.AppSettings["SiteOracleServer"]);
 			OracleCommand comm = new OracleCommand(updateCommand,conn);
 			comm.CommandType = System.Data.CommandType.Text;
 			comm.Parameters.Add("score",OracleType.Float).Value = score;

@@ -53,8 +53,7 @@ namespace StudentMS
 			OracleConnection conn = new OracleConnection(connectString);
 			
 
-			string binder = "studentprofile.getstudentprofile";
-			OracleCommand comm = new OracleCommand(binder,conn);
+			OracleCommand comm = new OracleCommand("studentprofile.getstudentprofile",conn);
 
 			OracleParameter varStudentCode = new OracleParameter("varStudentCode",OracleType.VarChar,20);
 			varStudentCode.Direction = ParameterDirection.Input;
@@ -191,10 +190,8 @@ namespace StudentMS
 			lstSelectedCourse.Items.Clear();
 
 			//Remove StudentCourseList. a store procedure to remove all these StudentCourseList
-			string connectString = ConfigurationSettings.AppSettings["SiteOracleServer"];
-			OracleConnection conn = new OracleConnection(connectString);
-			string binder = "studentprofile.resetCourses";
-			OracleCommand comm = new OracleCommand(binder,conn);
+			OracleConnection conn = new OracleConnection(ConfigurationSettings.AppSettings["SiteOracleServer"]);
+			OracleCommand comm = new OracleCommand("studentprofile.resetCourses",conn);
 			comm.CommandType = CommandType.StoredProcedure;
 
 			//Put studentCode
@@ -217,10 +214,8 @@ namespace StudentMS
 
 		private void lnkSave_Click(object sender, System.EventArgs e)
 		{
-			string connectString = ConfigurationSettings.AppSettings["SiteOracleServer"];
-			OracleConnection conn = new OracleConnection(connectString);
-			string binder = "studentprofile.saveCourse";
-			OracleCommand comm = new OracleCommand(binder,conn);
+			OracleConnection conn = new OracleConnection(ConfigurationSettings.AppSettings["SiteOracleServer"]);
+			OracleCommand comm = new OracleCommand("studentprofile.saveCourse",conn);
 			OracleParameter studentCode = new OracleParameter("vstudentCode",OracleType.VarChar,20);
 			studentCode.Direction = ParameterDirection.Input;
 			studentCode.Value = student.StudentCode;
