@@ -164,11 +164,11 @@ namespace StudentMS
 
 				string theCode = comm.Parameters[0].Value.ToString();
 				int flag =Convert.ToInt32( comm.Parameters[10].Value);
-				if(flag == 1)//successfully!
+				if(flag == (int)Result.SUCCESS)//successfully!
 					lblMessage.Text = "注册成功，请重新登录！";
-				else if(flag == -1)
+				else if(flag == (int)Result.LOGIN_IN_USE)
 					lblMessage.Text = "登录名已存在，请更改!";
-				else if(flag == -2)
+				else if(flag == (int)Result.DBERROR)
 					lblMessage.Text = "数据库错误！";
 
 			}
