@@ -75,8 +75,8 @@ namespace StudentMS
 		{    
 
 			this.dplCourses.SelectedIndexChanged += new System.EventHandler(this.dplCourses_SelectedIndexChanged);
-			this.dgScore.CancelCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_CancelCommand_1);
-			this.dgScore.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_EditCommand_1);
+			this.dgScore.CancelCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_CancelCommand);
+			this.dgScore.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_EditCommand);
 			this.dgScore.UpdateCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_UpdateCommand);
 			this.lnkReturn.Click += new System.EventHandler(this.lnkReturn_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
@@ -132,13 +132,13 @@ namespace StudentMS
 			dgScore.DataBind();
 		}
 
-		private void dgScore_CancelCommand_1(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
+		private void dgScore_CancelCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			dgScore.EditItemIndex = -1;
 			BindDG();
 		}
 
-		private void dgScore_EditCommand_1(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
+		private void dgScore_EditCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			dgScore.EditItemIndex = e.Item.ItemIndex;
 			BindDG();
