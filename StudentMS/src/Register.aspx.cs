@@ -95,8 +95,7 @@ namespace StudentMS
 			string grade = dplGrade.SelectedValue;
 			string desc = txtDesc.Text;
 
-			string connectString = ConfigurationSettings.AppSettings["SiteOracleServer"];
-			OracleConnection conn = new OracleConnection(connectString);
+			OracleConnection conn = new OracleConnection(ConfigurationSettings.AppSettings["SiteOracleServer"]);
 			
 			 //save the profile information include Grade and Courses
 			OracleCommand comm= new OracleCommand("studentprofile.saveStudentProfile",conn);
@@ -165,11 +164,11 @@ namespace StudentMS
 
 				string theCode = comm.Parameters[0].Value.ToString();
 				int flag =Convert.ToInt32( comm.Parameters[10].Value);
-				if(flag == 1)//successfully!
+				if(flag == (int)Result.SUCCESS)//successfully!
 					lblMessage.Text = "注册成功，请重新登录！";
-				else if(flag == -1)
+				else if(flag == (int)Result.LOGIN_IN_USE)
 					lblMessage.Text = "登录名已存在，请更改!";
-				else if(flag == -2)
+				else if(flag == (int)Result.DBERROR)
 					lblMessage.Text = "数据库错误！";
 
 			}

@@ -75,8 +75,8 @@ namespace StudentMS
 		{    
 
 			this.dplCourses.SelectedIndexChanged += new System.EventHandler(this.dplCourses_SelectedIndexChanged);
-			this.dgScore.CancelCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_CancelCommand_1);
-			this.dgScore.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_EditCommand_1);
+			this.dgScore.CancelCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_CancelCommand);
+			this.dgScore.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_EditCommand);
 			this.dgScore.UpdateCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgScore_UpdateCommand);
 			this.lnkReturn.Click += new System.EventHandler(this.lnkReturn_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
@@ -102,8 +102,7 @@ namespace StudentMS
 		
 		private void getConnection(string commandText,int type)
 		{
-			string connectString = ConfigurationSettings.AppSettings["SiteOracleServer"];
-			conn = new OracleConnection(connectString);
+			conn = new OracleConnection(ConfigurationSettings.AppSettings["SiteOracleServer"]);
 			comm = new OracleCommand(commandText,conn);
 			
 			if(type == 0)
@@ -133,13 +132,13 @@ namespace StudentMS
 			dgScore.DataBind();
 		}
 
-		private void dgScore_CancelCommand_1(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
+		private void dgScore_CancelCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			dgScore.EditItemIndex = -1;
 			BindDG();
 		}
 
-		private void dgScore_EditCommand_1(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
+		private void dgScore_EditCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			dgScore.EditItemIndex = e.Item.ItemIndex;
 			BindDG();
@@ -180,8 +179,7 @@ namespace StudentMS
 			string updateCommand = "update students_course_list set score =:score, secondscore=:secondScore where studentCode = :studentCode and courseCode =:courseCode";
 		
 
-			string connString = ConfigurationSettings.AppSettings["SiteOracleServer"];
-			OracleConnection conn = new OracleConnection(connString);
+			OracleConnection conn = new OracleConnection(ConfigurationSettings.AppSettings["SiteOracleServer"]);
 			OracleCommand comm = new OracleCommand(updateCommand,conn);
 			comm.CommandType = System.Data.CommandType.Text;
 			comm.Parameters.Add("score",OracleType.Float).Value = score;
