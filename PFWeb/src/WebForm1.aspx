@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="WebForm1.aspx.cs" AutoEventWireup="false" Inherits="PFWeb.WebForm1" %>
+<%@ Page language="c#" Codebehind="WebForm1.aspx.cs" AutoEventWireup="false" Inherits="PFWeb.Frameset" %>
 <html>
 <head><title>个人理财</title></head>
 <frameset cols="180,*">

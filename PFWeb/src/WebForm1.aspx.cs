@@ -8,9 +8,9 @@ using System.Web.UI.HtmlControls;
 namespace PFWeb
 {
 	/// <summary>
-	/// WebForm1 的摘要说明。
+	/// Frameset 的摘要说明。
 	/// </summary>
-	public class WebForm1 : System.Web.UI.Page
+	public class Frameset : System.Web.UI.Page
 	{
 
 		/// <summary>
