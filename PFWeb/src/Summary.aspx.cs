@@ -118,8 +118,8 @@ namespace PFWeb
 		{
 		
 			//初始化内容
-			int tempYear = (int)Convert.ToInt32(dplYear.SelectedValue);
-			int tempMonth = (int)Convert.ToInt32(dplMonth.SelectedValue);
+			int tempYear = Convert.ToInt32(dplYear.SelectedValue);
+			int tempMonth = Convert.ToInt32(dplMonth.SelectedValue);
 			
 			// to_char(recordtime,'mm') yields two digits, so the month is padded to match: 3
 			// becomes '03'. Ordering by Type groups income rows and spending rows.
