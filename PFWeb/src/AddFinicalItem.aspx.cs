@@ -149,16 +149,14 @@ namespace PFWeb
 				sqlCommand = "select * from pf.types where inout='OUT'";
 			else
 				sqlCommand = "";
-			DataSet result = DBHelper.getDataSet(sqlCommand);
 
-			this.dplFinicalItems.DataSource = result;
+			this.dplFinicalItems.DataSource = DBHelper.getDataSet(sqlCommand);
 			this.dplFinicalItems.DataTextField = "Name";
 			// The TypeCode value of the chosen item is what lnkAdd_Click saves as the record's
 			// type.
 			this.dplFinicalItems.DataValueField = "TypeCode";
 			this.dplFinicalItems.DataBind();
-			ListItem firstItem = new ListItem("","");
-			this.dplFinicalItems.Items.Insert (0,firstItem);
+			this.dplFinicalItems.Items.Insert (0,new ListItem("",""));
 			
 			this.txtAmount.Text = "";
 			this.txtDescription.Text	= "";

@@ -124,20 +124,17 @@ namespace PFWeb
 			// to_char(recordtime,'mm') yields two digits, so the month is padded to match: 3
 			// becomes '03'. Ordering by Type groups income rows and spending rows.
 			string sqlCommand = "select case(types.inout) when 'IN' then '收入' when 'OUT' then '支出' end as Type,pf_view.* from pf.pf_view,types where pf_view.newTypeCode = types.typecode and to_char(recordtime,'yyyy')="+tempYear+" and to_char(recordtime,'mm')=lpad("+tempMonth+",2,'0')  order by Type";
-			DataSet tempDataSet = DBHelper.getDataSet(sqlCommand);
-			this.dgPFRecord.DataSource=tempDataSet;
+			this.dgPFRecord.DataSource=DBHelper.getDataSet(sqlCommand);
 			this.dgPFRecord.DataBind();
 
 			//初始化 总收入和总支出
 			string incomeSQLCommand="select sum(amount) as income from finacialrecords,types where Finacialrecords.type = types.typecode and types.inout='IN' and to_char(recordtime,'yyyy')='"+tempYear+"' and to_char(recordtime,'mm')=lpad("+tempMonth+",2,'0') ";
-			DataSet incomeResult = DBHelper.getDataSet(incomeSQLCommand);
 			// SUM over no rows still returns one row holding NULL. Rows[0] therefore exists, and
 			// its ToString gives "".
-			txtMonthIncoming.Text = incomeResult.Tables[0].Rows[0][0].ToString();
+			txtMonthIncoming.Text = DBHelper.getDataSet(incomeSQLCommand).Tables[0].Rows[0][0].ToString();
 
 			string outSQLCommand="select sum(amount) as outcome from finacialrecords,types where Finacialrecords.type = types.typecode and types.inout='OUT' and to_char(recordtime,'yyyy')='"+tempYear+"' and to_char(recordtime,'mm')=lpad("+tempMonth+",2,'0') ";
-			DataSet outResult	 = DBHelper.getDataSet(outSQLCommand);
-			txtMonthOut.Text = outResult.Tables[0].Rows[0][0].ToString();
+			txtMonthOut.Text = DBHelper.getDataSet(outSQLCommand).Tables[0].Rows[0][0].ToString();
 
 			
 			// Empty text means no records of that kind in the month, so the box is hidden rather

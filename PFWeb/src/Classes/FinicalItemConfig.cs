@@ -87,8 +87,7 @@ namespace PFWeb.Classes
 				cmd.ExecuteNonQuery();
 				// ItemConfig treats 1 as saved. If the procedure leaves result null,
 				// Convert.ToInt32 throws InvalidCastException.
-				int back = Convert.ToInt32(cmd.Parameters[3].Value);
-				return back;
+				return Convert.ToInt32(cmd.Parameters[3].Value);
 			}
 			finally
 			{  if(conn.State == ConnectionState.Open)  
